@@ -1,0 +1,110 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Audio;
+
+namespace Zombie_Hunters {
+    /// <summary>
+    /// Gun on ammo[4]: level 1 fires one bullet every 11 frames, other levels fire a pair every 8
+    /// frames for the same single ammo.
+    /// </summary>
+    class Aura_Gun : Gun {
+        public Aura_Gun(PlayerIndex i, Texture2D t, Texture2D a, Sprite e, int[] am, Texture2D[] allTex, AudioEngine ad, WaveBank w, SoundBank s)
+            : base(i, t, a, e, am, allTex, ad, w, s) { }
+
+        public override void shoot(float r, Vector2 c, GameTime gameTime) {
+            GamePadState cState = GamePad.GetState(index);
+            if (level == 1) {
+                if (shootTimer < 11)
+                    shootTimer++;
+
+                if (cState.IsButtonDown(Buttons.RightTrigger) && ammo[4] > 0) {
+                    if (shootTimer > 10) {
+                        eTimer++;
+                        eShoot = true;
+                        bulletList.Add(new Bullet(tex, Vector2.Subtract(c, new Vector2(7f, 7f)), r, 8, 1));
+                        soundBank.PlayCue("shoot");
+                        rotationList.Add(r);
+                        shootTimer = 0;
+                        eShoot = true;
+                        ammo[4] -= 1;
+                    }
+                }
+            } else {
+                if (shootTimer < 8)
+                    shootTimer++;
+
+                if (cState.IsButtonDown(Buttons.RightTrigger) && ammo[4] > 0) {
+                    if (shootTimer > 7) {
+                        eTimer++;
+                        eShoot = true;
+                        // Same angle test as the other twin guns: offsets of 2 and 16 spread the
+                        // pair across the barrel.
+                        if (r < -2.5f || r > 2.5 || (r < 0.5f && r > -0.5f)) {
+                            bulletList.Add(new Bullet(tex, Vector2.Subtract(c, new Vector2(2f, 7f)), r, 8, 1));
+                            rotationList.Add(r);
+                            bulletList.Add(new Bullet(tex, Vector2.Subtract(c, new Vector2(16f, 7f)), r, 8, 1));
+                            rotationList.Add(r);
+                        } else {
+                            bulletList.Add(new Bullet(tex, Vector2.Subtract(c, new Vector2(7f, 2f)), r, 8, 1));
+                            rotationList.Add(r);
+                            bulletList.Add(new Bullet(tex, Vector2.Subtract(c, new Vector2(7f, 16f)), r, 8, 1));
+                            rotationList.Add(r);
+                        }
+                        soundBank.PlayCue("shoot");
+                        shootTimer = 0;
+                        eShoot = true;
+                        ammo[4] -= 1;
+                    }
+                }
+            }
+            if (eTimer != 0) {
+                eTimer++;
+                if (eTimer > 5) {
+                    eShoot = false;
+                    eTimer = 0;
+                }
+            }
+            prevPad = cState;
+        }
+
+        /// <summary>
+        /// At level 2 each hit costs the bullet; at other levels the base handles the hits.
+        /// </summary>
+        public override void list(List<Zombie> zombies, List<Money> moneys) {
+            if (level == 2) {
+                for (int j = 0; j < bulletList.Count; j++) {
+                    for (int i = 0; i < zombies.Count; i++) {
+                        if (zombies[i] != null && Vector2.Distance(bulletList[j].Center, zombies[i].Center) < 20) {
+                            zombies[i].CurrentHealth -= 2;
+                            // Both lists drop index j together; the check at the bottom leaves the
+                            // inner loop if j is now past the end.
+                            bulletList.RemoveAt(j);
+                            rotationList.RemoveAt(j);
+                            soundBank.PlayCue("hit");
+                        }
+
+                        // The health test is outside the hit test, so a zombie already at or below
+                        // 0 also dies here without being hit.
+                        if (zombies[i].CurrentHealth < 1) {
+                            Random rand = new Random();
+                            if (rand.Next(0, 4) == 2)
+                                moneys.Add(new Money(zombies[i].Position, allTexs));
+                            zombies.Remove(zombies[i]);
+                            i--;
+                            moneyGained += 15;
+                        }
+                        if (j >= bulletList.Count)
+                            break;
+                    }
+                }
+            } else
+                base.list(zombies, moneys);
+            zoms = zombies;
+            moneystuff = moneys;
+        }
+    }
+}
