@@ -463,7 +463,7 @@ namespace Zombie_Hunters
                             temp[7] = Content.Load<Texture2D>("shot2");
                             temp[8] = Content.Load<Texture2D>("e1");
                             temp[9] = Content.Load<Texture2D>("shot3");
-                            temp[10] = Content.Load<Texture2D>("SwordPerson3Perfectionis");
+                            temp[10] = Content.Load<Texture2D>("SwordPerson3Perfectionist");
                             temp[11] = Content.Load<Texture2D>("Fire");
                             temp[12] = Content.Load<Texture2D>("SwordPerson4Perfectionist");
                             temp[13] = Content.Load<Texture2D>("e4");

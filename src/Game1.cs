@@ -7,8 +7,6 @@ using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using Microsoft.Xna.Framework.Net;
-using Microsoft.Xna.Framework.Storage;
 using EasyStorage;
 
 namespace Zombie_Hunters
@@ -52,7 +50,7 @@ namespace Zombie_Hunters
 
         Song music;
 
-        Texture2D ricolaTex;
+        Texture2D velvaniaTex;
 
         Texture2D[] ricolatexs;
         //BOOLEANS
@@ -342,7 +340,7 @@ namespace Zombie_Hunters
                 (Content.Load<Texture2D>(@"Ricola//39")),  (Content.Load<Texture2D>(@"Ricola//40")),  (Content.Load<Texture2D>(@"Ricola//41")),  (Content.Load<Texture2D>(@"Ricola//42")),
                 (Content.Load<Texture2D>(@"Ricola//43"))  ,   (Content.Load<Texture2D>(@"Ricola//44")),   (Content.Load<Texture2D>(@"Ricola//45")) };
 
-            ricolaTex = Content.Load<Texture2D>(@"Ricola\1");
+            velvaniaTex = Content.Load<Texture2D>(@"Ricola\1");
 
             // Cues are looked up by name in the sound bank, so this name must exist in "Sound
             // Bank.xsb", or PlayCue throws.

@@ -81,6 +81,11 @@ namespace Zombie_Hunters
             get { return MaxTankSpeed; }
         }
 
+        public Rectangle Rect
+        {
+            get { return new Rectangle((int)position.X, (int)position.Y, texture.Width, texture.Height); }
+        }
+
         public List<Bullet> blist
         {
             get { return bulletList; }

@@ -1,0 +1,169 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.GamerServices;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Zombie_Hunters.Tests
+{
+    /// <summary>SDL's virtual-controller buttons and axes, as NOTES.md lists them.</summary>
+    public enum Pad { A = 0, B = 1, X = 2, Y = 3, Back = 4, Start = 6, LB = 9, RB = 10, Up = 11, Down = 12, Left = 13, Right = 14 }
+
+    public enum Stick { LX = 0, LY = 1, RX = 2, RY = 3, LT = 4, RT = 5 }
+
+    /// <summary>
+    /// Runs the real Game1 frame by frame under Xvfb: one Update and one Draw a frame through
+    /// MonoGame's own DoUpdate/DoDraw, each after pumping SDL's events, with a fixed 1/60 s step.
+    /// Virtual game controllers are attached through the SDL copy that MonoGame loaded.
+    /// </summary>
+    public sealed class GameDriver : IDisposable
+    {
+        static readonly string SdlPath = Path.Combine(AppContext.BaseDirectory, "runtimes/linux-x64/native/libSDL2-2.0.so.0");
+        static readonly BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+
+        delegate int AttachVirtual(int type, int naxes, int nbuttons, int nhats);
+        delegate IntPtr Open(int index);
+        delegate int SetButton(IntPtr joystick, int button, byte value);
+        delegate int SetAxis(IntPtr joystick, int axis, short value);
+
+        static AttachVirtual attach;
+        static Open open;
+        static SetButton setButton;
+        static SetAxis setAxis;
+
+        readonly IntPtr[] pads;
+        readonly object platform;
+        readonly MethodInfo pump, doUpdate, doDraw;
+        readonly GameTime time = new GameTime();
+
+        public Game1 Game { get; private set; }
+
+        public string SaveRoot { get; private set; }
+
+        /// <summary>Starts the game with the given number of pads attached (pad 1 is PlayerIndex.One).</summary>
+        public GameDriver(int padCount, bool skipIntro = true)
+        {
+            SaveRoot = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(SaveRoot);
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", SaveRoot);
+            Guide.IsTrialMode = true;
+
+            Game = new Game1();
+            if (attach == null)
+            {
+                IntPtr sdl = NativeLibrary.Load(SdlPath);
+                attach = Marshal.GetDelegateForFunctionPointer<AttachVirtual>(NativeLibrary.GetExport(sdl, "SDL_JoystickAttachVirtual"));
+                open = Marshal.GetDelegateForFunctionPointer<Open>(NativeLibrary.GetExport(sdl, "SDL_JoystickOpen"));
+                setButton = Marshal.GetDelegateForFunctionPointer<SetButton>(NativeLibrary.GetExport(sdl, "SDL_JoystickSetVirtualButton"));
+                setAxis = Marshal.GetDelegateForFunctionPointer<SetAxis>(NativeLibrary.GetExport(sdl, "SDL_JoystickSetVirtualAxis"));
+            }
+            pads = new IntPtr[padCount];
+            for (int i = 0; i < padCount; i++)
+                pads[i] = open(attach(1, 6, 15, 0));
+
+            platform = typeof(Game).GetField("Platform", Any).GetValue(Game);
+            pump = platform.GetType().GetMethod("SdlRunLoop", Any);
+            doUpdate = typeof(Game).GetMethod("DoUpdate", Any);
+            doDraw = typeof(Game).GetMethod("DoDraw", Any);
+
+            Game.RunOneFrame();
+            if (skipIntro)
+                Set("time2", 5.01f);
+            Frames(2);
+        }
+
+        /// <summary>Runs n frames of 1/60 s each.</summary>
+        public void Frames(int n)
+        {
+            TimeSpan step = TimeSpan.FromTicks(TimeSpan.TicksPerSecond / 60);
+            for (int i = 0; i < n; i++)
+            {
+                pump.Invoke(platform, null);
+                time.ElapsedGameTime = step;
+                time.TotalGameTime += step;
+                doUpdate.Invoke(Game, new object[] { time });
+                doDraw.Invoke(Game, new object[] { time });
+            }
+        }
+
+        /// <summary>Runs frames until the condition holds; fails after the given number of seconds of game time.</summary>
+        public void Until(Func<bool> condition, double seconds, string what)
+        {
+            for (int i = 0; i < seconds * 60; i++)
+            {
+                if (condition())
+                    return;
+                Frames(1);
+            }
+            Assert.True(condition(), "timed out waiting for " + what);
+        }
+
+        public void Button(int pad, Pad button, bool down)
+        {
+            setButton(pads[pad - 1], (int)button, (byte)(down ? 1 : 0));
+        }
+
+        /// <summary>Pushes a stick or trigger (-32768..32767; SDL's Y axes point down).</summary>
+        public void Axis(int pad, Stick axis, short value)
+        {
+            setAxis(pads[pad - 1], (int)axis, value);
+        }
+
+        /// <summary>Presses and releases a button, a few frames each.</summary>
+        public void Press(int pad, Pad button)
+        {
+            Button(pad, button, true);
+            Frames(3);
+            Button(pad, button, false);
+            Frames(3);
+        }
+
+        public bool Exited
+        {
+            get { return (bool)typeof(Game).GetField("_shouldExit", Any).GetValue(Game); }
+        }
+
+        public T Get<T>(string field)
+        {
+            return (T)Find(field).GetValue(Game);
+        }
+
+        public void Set(string field, object value)
+        {
+            Find(field).SetValue(Game, value);
+        }
+
+        static FieldInfo Find(string field)
+        {
+            FieldInfo info = typeof(Game1).GetField(field, Any);
+            Assert.True(info != null, "no field " + field);
+            return info;
+        }
+
+        public static T Get<T>(object target, string field)
+        {
+            for (Type type = target.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo info = type.GetField(field, Any | BindingFlags.DeclaredOnly);
+                if (info != null)
+                    return (T)info.GetValue(target);
+            }
+            throw new ArgumentException("no field " + field);
+        }
+
+        public string SavePath(string container, string file)
+        {
+            return Path.Combine(SaveRoot, "SaveDevice", container, file);
+        }
+
+        public void Dispose()
+        {
+            Game.Dispose();
+            Guide.IsTrialMode = true;
+        }
+    }
+}
