@@ -1,0 +1,151 @@
+using System.Collections;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.GamerServices;
+using Xunit;
+
+namespace Zombie_Hunters.Tests
+{
+    /// <summary>The upgrade shop, gun switching, turrets and class specials (Player.cs), played through Game1.</summary>
+    public class ShopTests
+    {
+        static readonly string[] MainList = { "New Techniques", "Secret Techniques", "Upgrade Techniques", "Upgrade Stats",
+            "Energy", "Forget Techniques", "Forget Secret Techniques", "Back" };
+
+        /// <summary>Play from the title: each pad joins, steps Right to its class (0 healer, 1 warrior,
+        /// 2 perfectionist, 3 destroyer, 4 energizer) and confirms; pad 1 starts and A leaves the story.</summary>
+        static GameDriver Story(params int[] rights)
+        {
+            GameDriver d = new GameDriver(rights.Length);
+            d.Press(1, Pad.A);
+            for (int i = 0; i < rights.Length; i++)
+            {
+                d.Press(i + 1, Pad.A);
+                for (int r = 0; r < rights[i]; r++)
+                    d.Press(i + 1, Pad.Right);
+                d.Press(i + 1, Pad.A);
+            }
+            d.Press(1, Pad.Start);
+            d.Press(1, Pad.A);
+            Assert.False(d.Get<bool>("story"));
+            Assert.Equal(rights.Length, d.Get<IList>("players").Count);
+            return d;
+        }
+
+        /// <summary>Stands still through wave 1 (its four zombies walk into the players). Once they have
+        /// spawned the wave number is set to rewardWave, so clearing it pays rewardWave * 50 experience
+        /// (trial mode is turned off so the lock after wave 5 stays away); afterwards it is set back to 2.</summary>
+        static void ClearFirstWave(GameDriver d, int rewardWave)
+        {
+            Guide.IsTrialMode = false;
+            d.Until(() => d.Get<int>("numSpawned") <= 0, 10, "wave 1's zombies");
+            d.Set("waveNum", rewardWave);
+            d.Until(() => !d.Get<bool>("waveGoing"), 30, "the end of wave 1");
+            d.Set("waveNum", 2);
+        }
+
+        static object Player(GameDriver d, int i) { return d.Get<IList>("players")[i]; }
+
+        static T F<T>(object o, string field) { return GameDriver.Get<T>(o, field); }
+
+        static int[] Stats(object p) { return F<int[]>(p, "stats"); }
+
+        static int Height(object p) { return F<Rectangle>(p, "rect").Height; }
+
+        static void Open(GameDriver d, int pad)
+        {
+            object p = Player(d, pad - 1);
+            d.Press(pad, Pad.X);
+            Assert.InRange(Height(p), 101, 219);
+            d.Until(() => Height(p) == 220 && F<bool>(p, "upgradeMenu"), 2, "the panel to open");
+            Assert.Equal(MainList, F<string[]>(p, "strings"));
+        }
+
+        /// <summary>Moves the cursor down n rows and presses A.</summary>
+        static void Enter(GameDriver d, int pad, int n)
+        {
+            for (int i = 0; i < n; i++)
+                d.Press(pad, Pad.Down);
+            d.Press(pad, Pad.A);
+        }
+
+        static Vector2 Center(object sprite) { return (Vector2)sprite.GetType().GetProperty("Center").GetValue(sprite); }
+
+        [Fact]
+        public void ShopOpensMovesBuysRefusesUpgradesSellsAndCloses()
+        {
+            using (GameDriver d = Story(0))
+            {
+                ClearFirstWave(d, 110);
+                object p = Player(d, 0);
+                int[] s = Stats(p);
+                IList gun = F<IList>(p, "gun");
+                Assert.Equal(5700, s[8]);
+                Open(d, 1);
+
+                d.Press(1, Pad.Down);
+                Assert.Equal(1, F<int>(p, "indexStrings"));
+                d.Press(1, Pad.Up);
+                d.Press(1, Pad.Up);
+                Assert.Equal(7, F<int>(p, "indexStrings"));
+                d.Axis(1, Stick.LY, 32767);
+                d.Frames(3);
+                d.Axis(1, Stick.LY, 0);
+                d.Frames(3);
+                Assert.Equal(0, F<int>(p, "indexStrings"));
+
+                Enter(d, 1, 0);                              // New Techniques
+                Assert.Equal("newtechs", F<string>(p, "menuName"));
+                d.Press(1, Pad.A);                           // Energy Shot, 400
+                Assert.Equal(5300, s[8]);
+                Assert.Equal(2, gun.Count);
+                Assert.Equal("Zombie_Hunters.Energy_Shot", gun[1].GetType().ToString());
+                d.Press(1, Pad.B);
+                Assert.Equal("main", F<string>(p, "menuName"));
+                Assert.Equal(220, Height(p));
+
+                Enter(d, 1, 2);                              // Upgrade Techniques: Energy Shot to level 2
+                d.Press(1, Pad.A);
+                Assert.Equal(2, F<int>(gun[1], "level"));
+                Assert.Equal(3300, s[8]);
+                d.Press(1, Pad.B);
+
+                Enter(d, 1, 1);                              // Secret Techniques
+                d.Press(1, Pad.A);                           // Spirit Cannon, 2000
+                Assert.True(F<bool>(p, "purchasedSpirit"));
+                Enter(d, 1, 3);                              // Heal, 1000
+                Assert.True(F<bool>(p, "boughtSuper"));
+                Assert.Equal(300, s[8]);
+                d.Press(1, Pad.B);
+
+                Enter(d, 1, 0);                              // Energy Blast costs 2400: refused
+                Enter(d, 1, 3);
+                Assert.Equal(300, s[8]);
+                Assert.Equal(2, gun.Count);
+                d.Press(1, Pad.B);
+
+                Enter(d, 1, 3);                              // Upgrade Stats: Max Health, 250
+                Assert.Equal(6, s[0]);
+                d.Press(1, Pad.A);
+                Assert.Equal(new[] { 7, 11, 50 }, new[] { s[0], s[1], s[8] });
+                d.Press(1, Pad.B);
+
+                Enter(d, 1, 4);                              // Energy: Health, 25
+                d.Press(1, Pad.A);
+                Assert.Equal(new[] { 11, 11, 25 }, new[] { s[0], s[1], s[8] });
+                d.Press(1, Pad.B);
+
+                Enter(d, 1, 5);                              // Forget Techniques: Energy Shot (level 2) refunds 1200
+                d.Press(1, Pad.A);
+                Assert.Equal(1225, s[8]);
+                Assert.Single(gun);
+                Assert.Single(F<IList>(p, "texList"));
+                Assert.Equal(new[] { "Back" }, F<string[]>(p, "strings"));
+
+                d.Press(1, Pad.B);                           // back to the main list
+                d.Press(1, Pad.B);                           // and the panel closes
+                Assert.InRange(Height(p), 101, 219);
+                d.Until(() => Height(p) == 100 && !F<bool>(p, "upgradeMenu"), 2, "the panel to close");
+            }
+        }
+    }
+}
