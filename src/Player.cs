@@ -16,7 +16,7 @@ namespace Zombie_Hunters{
 		Rectangle specialPerf;
 		Sprite legs;
 		Texture2D[] texs;
-		string[] strings;
+		string[] strings = { "New Techniques", "Secret Techniques", "Upgrade Techniques", "Upgrade Stats", "Energy", "Forget Techniques", "Forget Secret Techniques", "Back" };
 		int[] costs;
 		SpriteFont font;
 		Texture2D healthbar;
