@@ -995,10 +995,8 @@ namespace Zombie_Hunters{
 							strings[2] = "Upgrade Techniques";
 							strings[3] = "Upgrade Stats";
 							strings[4] = "Energy";
-							// This copy of the main list labels rows 5 and 6 differently from the
-							// other copies. The actions still follow the row index, not the label.
-							strings[5] = "Forget Secret Techniques";
-							strings[6] = "Forget Turrets";
+							strings[5] = "Forget Techniques";
+							strings[6] = "Forget Secret Techniques";
 							strings[7] = "Back";
 							indexStrings = 0;
 						}
@@ -1038,8 +1036,8 @@ namespace Zombie_Hunters{
 							strings[2] = "Upgrade Techniques";
 							strings[3] = "Upgrade Stats";
 							strings[4] = "Energy";
-							strings[5] = "Forget Secret Techniques";
-							strings[6] = "Forget Turrets";
+							strings[5] = "Forget Techniques";
+							strings[6] = "Forget Secret Techniques";
 							strings[7] = "Back";
 							indexStrings = 0;
 						}
@@ -1052,8 +1050,8 @@ namespace Zombie_Hunters{
 							strings[2] = "Upgrade Techniques";
 							strings[3] = "Upgrade Stats";
 							strings[4] = "Energy";
-							strings[5] = "Forget Secret Techniques";
-							strings[6] = "Forget Turrets";
+							strings[5] = "Forget Techniques";
+							strings[6] = "Forget Secret Techniques";
 							strings[7] = "Back";
 							indexStrings = 0;
 						} else {
