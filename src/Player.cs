@@ -187,16 +187,18 @@ namespace Zombie_Hunters{
 			specialPerf = new Rectangle((int)(position.X - 50), (int)(position.Y - 50), 144, 145);
 			if (warriorTech || usingPerfTech) timer+= (float)gameTime.ElapsedGameTime.TotalSeconds;
 			// A Height of 100 is the collapsed panel. Any other height means the upgrade panel is
-			// opening, open or closing. Any running special is ended here, and the last gun and
-			// icon are removed, because that is where the warrior's charge shot is appended.
+			// opening, open or closing. Any running special is ended here; only the warrior's
+			// charge shot, appended as the last gun and icon, is removed.
 			// usedRoundTech is set so the special cannot fire again this round.
 			if (rect.Height != 100) {
 				if (warriorTech || usingPerfTech || usingTech) {
+					if (warriorTech) {
+						changeGun(0);
+						gun.RemoveAt(gun.Count - 1);
+						texList.RemoveAt(texList.Count - 1);
+						gunNum = 0;
+					}
 					warriorTech = false;
-					changeGun(0);
-					gun.RemoveAt(gun.Count - 1);
-					texList.RemoveAt(texList.Count - 1);
-					gunNum = 0;
 					timer = 0;
 					soundBank.PlayCue("special");
 					usingPerfTech = false;

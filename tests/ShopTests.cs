@@ -147,5 +147,85 @@ namespace Zombie_Hunters.Tests
                 d.Until(() => Height(p) == 100 && !F<bool>(p, "upgradeMenu"), 2, "the panel to close");
             }
         }
+        [Fact]
+        public void UpAndDownWhileThePanelFirstOpensMoveTheCursor()
+        {
+            using (GameDriver d = Story(0))
+            {
+                ClearFirstWave(d, 1);
+                object p = Player(d, 0);
+                d.Press(1, Pad.X);
+                d.Press(1, Pad.Down);
+                d.Press(1, Pad.Down);
+                Assert.InRange(Height(p), 101, 219);        // still opening, and Up comes before it is open
+                d.Press(1, Pad.Up);
+                d.Until(() => Height(p) == 220, 2, "the panel to open");
+                Assert.Equal(MainList, F<string[]>(p, "strings"));
+                Assert.Equal(1, F<int>(p, "indexStrings"));
+            }
+        }
+
+        [Fact]
+        public void BackRowsOfStatsEnergyAndForgetRestoreTheMainList()
+        {
+            using (GameDriver d = Story(0))
+            {
+                ClearFirstWave(d, 1);
+                object p = Player(d, 0);
+                Open(d, 1);
+                foreach (int row in new[] { 3, 4, 5 })
+                {
+                    Enter(d, 1, row);
+                    d.Press(1, Pad.Up);                      // from the top row up to Back
+                    d.Press(1, Pad.A);
+                    Assert.Equal("main", F<string>(p, "menuName"));
+                    Assert.Equal(MainList, F<string[]>(p, "strings"));
+                }
+                Enter(d, 1, 5);
+                Assert.Equal("forgettechs", F<string>(p, "menuName"));
+            }
+        }
+
+        [Fact]
+        public void OpeningThePanelWhileTheBlastShieldRunsKeepsTheFirstGun()
+        {
+            using (GameDriver d = Story(2))
+            {
+                ClearFirstWave(d, 100);
+                object p = Player(d, 0);
+                int[] s = Stats(p);
+                Open(d, 1);
+                Enter(d, 1, 1);
+                Enter(d, 1, 3);                              // Blast Shield
+                d.Press(1, Pad.B);
+                Enter(d, 1, 3);
+                for (int i = 0; i < 12; i++)                 // Max Health to 17, so 15 zombies can be walked into
+                    d.Press(1, Pad.A);
+                d.Press(1, Pad.B);
+                Enter(d, 1, 4);
+                d.Press(1, Pad.A);                           // Health refilled
+                Assert.Equal(new[] { 17, 17 }, new[] { s[0], s[1] });
+                d.Press(1, Pad.B);
+                d.Press(1, Pad.B);
+                d.Until(() => Height(p) == 100, 2, "the panel to close");
+                d.Press(1, Pad.Back);
+                Assert.True(d.Get<bool>("waveGoing"));
+
+                // When the last zombie of the wave is within the shield's reach, the shield ends the wave at once.
+                IList zombies = d.Get<IList>("zombies");
+                d.Until(() => d.Get<int>("numSpawned") <= 0 && zombies.Count == 1
+                    && Vector2.Distance(Center(p), Center(zombies[0])) < 70, 30, "the last zombie to come near");
+                d.Button(1, Pad.Down, true);
+                d.Frames(2);
+                d.Button(1, Pad.Down, false);
+                Assert.False(d.Get<bool>("waveGoing"));
+                Assert.True(F<bool>(p, "usingPerfTech"));
+
+                Open(d, 1);
+                Assert.False(F<bool>(p, "usingPerfTech"));
+                Assert.Single(F<IList>(p, "gun"));
+                Assert.Single(F<IList>(p, "texList"));
+            }
+        }
     }
 }
