@@ -227,5 +227,173 @@ namespace Zombie_Hunters.Tests
                 Assert.Single(F<IList>(p, "texList"));
             }
         }
+        [Fact]
+        public void ShouldersAndYSwitchGunsAndEachGunSpendsItsOwnPool()
+        {
+            using (GameDriver d = Story(0))
+            {
+                ClearFirstWave(d, 50);
+                object p = Player(d, 0);
+                int[] s = Stats(p);
+                IList gun = F<IList>(p, "gun");
+                Open(d, 1);
+                Enter(d, 1, 0);
+                d.Press(1, Pad.A);                           // Energy Shot
+                Enter(d, 1, 1);                              // Spirit Gun
+                Enter(d, 1, 1);                              // Aura Gun
+                d.Press(1, Pad.B);
+                d.Press(1, Pad.B);
+                d.Until(() => Height(p) == 100, 2, "the panel to close");
+                d.Press(1, Pad.Back);
+                Assert.True(d.Get<bool>("waveGoing"));
+
+                foreach (var step in new[] { (Pad.RB, 1), (Pad.RB, 2), (Pad.RB, 3), (Pad.RB, 0), (Pad.LB, 3), (Pad.Y, 0) })
+                {
+                    d.Press(1, step.Item1);
+                    Assert.Equal(step.Item2, F<int>(p, "gunNum"));
+                }
+
+                // Gun 0 spends nothing, Energy Shot EE (2), Spirit Gun SE (6), Aura Gun AE (4).
+                int[] pool = { -1, 2, 6, 4 };
+                for (int g = 0; g < 4; g++)
+                {
+                    if (g > 0)
+                        d.Press(1, Pad.RB);
+                    int[] before = (int[])s.Clone();
+                    int bullets = F<IList>(gun[g], "bulletList").Count;
+                    d.Axis(1, Stick.RT, 32767);
+                    d.Frames(40);
+                    d.Axis(1, Stick.RT, 0);
+                    d.Frames(1);
+                    Assert.True(F<IList>(gun[g], "bulletList").Count > bullets, "gun " + g + " fired");
+                    foreach (int i in new[] { 2, 4, 6 })
+                        Assert.True(i == pool[g] ? s[i] < before[i] : s[i] == before[i], "gun " + g + ", pool " + i);
+                }
+            }
+        }
+
+        [Fact]
+        public void TurretsArePlacedOneOfEachShootZombiesAndGoWhenSpent()
+        {
+            using (GameDriver d = Story(0))
+            {
+                ClearFirstWave(d, 250);
+                object p = Player(d, 0);
+                int[] s = Stats(p);
+                Open(d, 1);
+                Enter(d, 1, 1);
+                d.Press(1, Pad.A);                           // Spirit Cannon
+                Enter(d, 1, 1);                              // Energy Turret
+                Enter(d, 1, 1);                              // Aura Turret
+                d.Press(1, Pad.B);
+                Enter(d, 1, 3);
+                for (int i = 0; i < 20; i++)                 // Max Health, to outlast the zombies walking in
+                    d.Press(1, Pad.A);
+                d.Press(1, Pad.B);
+                Enter(d, 1, 4);
+                d.Press(1, Pad.A);
+                d.Press(1, Pad.B);
+                d.Press(1, Pad.B);
+                d.Until(() => Height(p) == 100, 2, "the panel to close");
+                d.Press(1, Pad.Back);
+
+                IList turrets = F<IList>(p, "turrets");
+                d.Press(1, Pad.Left);
+                d.Press(1, Pad.Right);
+                d.Press(1, Pad.Up);
+                d.Press(1, Pad.Left);                        // a second Energy Turret is refused
+                Assert.Equal(new[] { "Energy_Turret", "Aura_Turret", "Spirit_Cannon" },
+                    new[] { turrets[0].GetType().Name, turrets[1].GetType().Name, turrets[2].GetType().Name });
+                Assert.Equal(3, turrets.Count);
+                Assert.Equal(new[] { 25, 25, 25 }, new[] { s[2], s[4], s[6] });
+
+                // The player does not fire, so a zombie that vanishes away from the player was shot by a turret.
+                object aura = turrets[1];
+                var last = new System.Collections.Generic.Dictionary<object, float>();
+                int shot = 0;
+                for (int f = 0; f < 60 * 40 && turrets.Contains(aura); f++)
+                {
+                    if (!d.Get<bool>("waveGoing"))
+                        d.Press(1, Pad.Back);
+                    IList zombies = d.Get<IList>("zombies");
+                    foreach (object z in new System.Collections.Generic.List<object>(last.Keys))
+                        if (!zombies.Contains(z) && last.Remove(z, out float away) && away > 60)
+                            shot++;
+                    foreach (object z in zombies)
+                        last[z] = Vector2.Distance(Center(p), Center(z));
+                    d.Frames(1);
+                }
+                Assert.False(turrets.Contains(aura), "the spent Aura Turret is removed");
+                Assert.True(shot > 0, "turrets shot zombies");
+                Assert.True(s[0] > 0);
+            }
+        }
+
+        [Fact]
+        public void SpecialsHealChargeRefillAndClearOncePerWave()
+        {
+            using (GameDriver d = Story(0, 1, 4, 3))       // healer, warrior, energizer, destroyer
+            {
+                ClearFirstWave(d, 30);
+                object[] p = { Player(d, 0), Player(d, 1), Player(d, 2), Player(d, 3) };
+                for (int pad = 1; pad <= 4; pad++)
+                {
+                    Open(d, pad);
+                    if (pad == 3)
+                    {
+                        Enter(d, pad, 0);
+                        d.Press(pad, Pad.A);                 // Energy Shot, to spend some EE
+                        d.Press(pad, Pad.B);
+                    }
+                    Enter(d, pad, 1);
+                    Enter(d, pad, 3);                        // the class special
+                    Assert.True(F<bool>(p[pad - 1], "boughtSuper"));
+                    d.Press(pad, Pad.B);
+                    d.Press(pad, Pad.B);
+                    d.Until(() => Height(p[pad - 1]) == 100, 2, "the panel to close");
+                }
+                d.Press(1, Pad.Back);
+                d.Press(3, Pad.RB);
+                d.Axis(3, Stick.RT, 32767);
+                d.Frames(35);
+                d.Axis(3, Stick.RT, 0);
+                int[] e = Stats(p[2]);
+                Assert.True(e[2] < e[3]);
+                IList zombies = d.Get<IList>("zombies");
+                d.Until(() => zombies.Count > 0, 3, "zombies");
+
+                int[] w = Stats(p[1]);
+                IList wgun = F<IList>(p[1], "gun");
+                int exp = w[8];
+                d.Press(2, Pad.Down);
+                Assert.Equal("Zombie_Hunters.ChargeShot", wgun[F<int>(p[1], "gunNum")].GetType().ToString());
+                Assert.Equal(exp + 100, w[8]);
+                d.Press(3, Pad.Down);
+                Assert.Equal(new[] { e[3], e[5], e[7] }, new[] { e[2], e[4], e[6] });
+                int frames = 0;
+                for (; F<bool>(p[1], "warriorTech") && frames < 300; frames++)
+                    d.Frames(1);
+                Assert.InRange(frames, 160, 185);            // 3 s from the press
+                Assert.Single(wgun);
+                Assert.Equal(0, F<int>(p[1], "gunNum"));
+                d.Press(2, Pad.Down);                        // once per wave
+                Assert.Single(wgun);
+
+                int[] h = Stats(p[0]);
+                d.Until(() => h[0] < h[1], 10, "the healer to be hurt");
+                int hp = h[0];
+                d.Press(1, Pad.Down);
+                Assert.Equal(System.Math.Min(hp + 5, h[1]), h[0]);
+
+                d.Until(() => zombies.Count > 0, 3, "zombies");
+                d.Button(4, Pad.Down, true);
+                d.Frames(1);
+                d.Button(4, Pad.Down, false);
+                Assert.Empty(zombies);
+                Assert.True(d.Get<bool>("techisUsed"));
+                d.Until(() => !d.Get<bool>("techisUsed"), 2, "the destroyer's blackout to end");
+                Assert.Equal(4, d.Get<IList>("players").Count);
+            }
+        }
     }
 }
