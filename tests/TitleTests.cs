@@ -6,6 +6,7 @@ using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Media;
 using Xunit;
 
 namespace Zombie_Hunters.Tests
@@ -157,6 +158,15 @@ namespace Zombie_Hunters.Tests
             return driver.Get<List<Player>>("players");
         }
 
+        /// <summary>Where every player and zombie is, and the map offset.</summary>
+        static List<Vector2> Positions(GameDriver driver)
+        {
+            List<Vector2> all = Players(driver).Select(p => p.Position).ToList();
+            all.AddRange(driver.Get<List<Zombie>>("zombies").Select(z => z.Position));
+            all.Add(driver.Get<Vector2>("mapPosition"));
+            return all;
+        }
+
         [Fact]
         public void StartPausesAndResumesAndLtReturnsToTheTitleWithoutSaving()
         {
@@ -177,15 +187,12 @@ namespace Zombie_Hunters.Tests
                 driver.Frames(30);
 
                 driver.Axis(1, Stick.LX, 32767);
-                driver.Press(1, Pad.Start);
+                Assert.Contains("move", Tap(driver, 1, Pad.Start));
                 Assert.True(driver.Get<bool>("gamePaused"));
                 Vector2 player = Players(driver)[0].Position;
-                Vector2 zombie = driver.Get<List<Zombie>>("zombies")[0].Position;
-                int count = driver.Get<List<Zombie>>("zombies").Count;
+                List<Vector2> still = Positions(driver);
                 driver.Frames(30);
-                Assert.Equal(player, Players(driver)[0].Position);
-                Assert.Equal(zombie, driver.Get<List<Zombie>>("zombies")[0].Position);
-                Assert.Equal(count, driver.Get<List<Zombie>>("zombies").Count);
+                Assert.Equal(still, Positions(driver));
 
                 driver.Press(2, Pad.Start);
                 Assert.False(driver.Get<bool>("gamePaused"));
@@ -207,9 +214,15 @@ namespace Zombie_Hunters.Tests
                 Assert.Equal(new bool[4], driver.Get<bool[]>("playersReady"));
                 Assert.Equal(new bool[4], driver.Get<bool[]>("chosePlayer"));
                 Assert.Equal(new[] { "healer", "healer", "healer", "healer" }, driver.Get<string[]>("playerType"));
+                Assert.Equal(new[] { "playerheal", "p2playerheal", "p4playerheal", "p3playerheal" },
+                    driver.Get<Texture2D[]>("playerTypeTex").Select(t => t.Name));
+                Assert.Equal("Zombie Theme", MediaPlayer.Queue.ActiveSong.Name);
                 Assert.Equal(1, driver.Get<int>("waveNum"));
                 Assert.False(File.Exists(driver.SavePath("TestContainer", "MyFile.txt")));
+                Assert.False(File.Exists(driver.SavePath("TestContainer2", "MyFile2.txt")));
                 Assert.False(driver.Get<bool>("showScore"));
+                driver.Press(1, Pad.A);
+                Assert.True(driver.Get<bool>("playerScreen"));
             }
         }
     }
