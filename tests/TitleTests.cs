@@ -38,24 +38,25 @@ namespace Zombie_Hunters.Tests
         }
 
         [Fact]
-        public void DownAndUpCycleTheMenuWithStickOrDpadAndAOnExitCloses()
+        public void DownAndUpCycleTheMenuWithStickOrDpadOnAnyPadAndAOnExitCloses()
         {
-            using (GameDriver driver = new GameDriver(2))
+            using (GameDriver driver = new GameDriver(4))
             {
                 string[] order = { "Play", "Survival", "Controls", "High-Scores", "Exit" };
                 for (int i = 1; i <= 5; i++)
                 {
+                    int pad = (i - 1) % 4 + 1;
                     List<string> cues;
-                    if (i % 2 == 1)
-                        cues = Tap(driver, 1, Pad.Down);
+                    if (pad % 2 == 1)
+                        cues = Tap(driver, pad, Pad.Down);
                     else
                     {
-                        // The stick on pad two steps once per push.
-                        driver.Axis(2, Stick.LY, 32767);
+                        // A stick held down steps once.
+                        driver.Axis(pad, Stick.LY, 32767);
                         driver.Frames(1);
                         cues = Cues(driver);
                         driver.Frames(5);
-                        driver.Axis(2, Stick.LY, 0);
+                        driver.Axis(pad, Stick.LY, 0);
                         driver.Frames(3);
                     }
                     Assert.Equal(order[i % 5], driver.Get<string>("titleSelection"));
@@ -64,17 +65,18 @@ namespace Zombie_Hunters.Tests
                 }
                 for (int i = 4; i >= 0; i--)
                 {
-                    Assert.Contains("move", Tap(driver, 1 + i % 2, Pad.Up));
+                    Assert.Contains("move", Tap(driver, i % 4 + 1, Pad.Up));
                     Assert.Equal(order[i], driver.Get<string>("titleSelection"));
                     Assert.Equal("title" + (i + 1), Title(driver));
                 }
-                driver.Axis(1, Stick.LY, -32767);
+                driver.Axis(3, Stick.LY, -32767);
                 driver.Frames(3);
-                driver.Axis(1, Stick.LY, 0);
+                driver.Axis(3, Stick.LY, 0);
                 driver.Frames(3);
                 Assert.Equal("Exit", driver.Get<string>("titleSelection"));
+                Assert.Equal("title5", Title(driver));
                 Assert.False(driver.Exited);
-                driver.Press(1, Pad.A);
+                driver.Press(3, Pad.A);
                 Assert.True(driver.Exited);
             }
         }
@@ -187,7 +189,7 @@ namespace Zombie_Hunters.Tests
                 driver.Frames(30);
 
                 driver.Axis(1, Stick.LX, 32767);
-                Assert.Contains("move", Tap(driver, 1, Pad.Start));
+                driver.Press(1, Pad.Start);
                 Assert.True(driver.Get<bool>("gamePaused"));
                 Vector2 player = Players(driver)[0].Position;
                 List<Vector2> still = Positions(driver);
