@@ -162,6 +162,8 @@ namespace Zombie_Hunters.Tests
 
         public void Dispose()
         {
+            // MediaPlayer is static: a song left playing would carry over into the next game.
+            Microsoft.Xna.Framework.Media.MediaPlayer.Stop();
             Game.Dispose();
             Guide.IsTrialMode = true;
         }
