@@ -164,6 +164,8 @@ namespace Zombie_Hunters.Tests
         {
             Game.Dispose();
             Guide.IsTrialMode = true;
+            // MediaPlayer is static: stop the song so the next game starts silent.
+            Microsoft.Xna.Framework.Media.MediaPlayer.Stop();
         }
     }
 }
