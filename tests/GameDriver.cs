@@ -166,8 +166,6 @@ namespace Zombie_Hunters.Tests
             Microsoft.Xna.Framework.Media.MediaPlayer.Stop();
             Game.Dispose();
             Guide.IsTrialMode = true;
-            // MediaPlayer is static: stop the song so the next game starts silent.
-            Microsoft.Xna.Framework.Media.MediaPlayer.Stop();
         }
     }
 }
