@@ -165,16 +165,14 @@ namespace Zombie_Hunters
                             for (int j = 0; j < players[i].turretList.Count; j++)
                                 players[i].turretList[j].CurrentHealth = 0;
 
-                            // Removing at i and then undoing the i-- with i++ leaves i unchanged,
-                            // so the next pass handles the player that shifted into slot i. The
-                            // loop stops only when the list is empty.
+                            // Stepping i back after the removal lets the loop's ++i land on the
+                            // player that shifted into slot i. The loop stops only when the list
+                            // is empty.
                             players.RemoveAt(i);
                             i--;
-                            i++;
                         }
 
-                        // The loop above has already emptied the list. The extra Clear keeps the
-                        // trial teardown from leaving any player behind.
+                        // The loop above has already emptied the list.
                         players.Clear();
                         end = false;
                         trial = false;
@@ -357,24 +355,12 @@ namespace Zombie_Hunters
                     }
                     else if (end)
                     {
-                        // Each remaining player's pad slot is recorded in deadNum before that
-                        // player's bullets and turrets are cleared and the player is removed.
+                        // Each remaining player's slot in prevPlayers is recorded in deadNum
+                        // before that player's bullets and turrets are cleared and the player is
+                        // removed.
                         for (int i = 0; i < players.Count; ++i)
                         {
-                            if (players[i].padNum == PlayerIndex.One)
-                                deadNum.Add(0);
-                            else if (players[i].padNum == PlayerIndex.Two)
-                            {
-                                deadNum.Add(1);
-                            }
-                            else if (players[i].padNum == PlayerIndex.Three)
-                            {
-                                deadNum.Add(2);
-                            }
-                            else if (players[i].padNum == PlayerIndex.Four)
-                            {
-                                deadNum.Add(3);
-                            }
+                            deadNum.Add(prevPlayers.IndexOf(players[i]));
 
                             for (int j = 0; j < players[i].gList.Count; j++)
                                 players[i].gList[j].blist.Clear();
@@ -384,9 +370,6 @@ namespace Zombie_Hunters
 
                             players.Remove(players[i]);
                             i--;
-                            if (i < 0)
-                                i = 0;
-                            i++;
                         }
                         end = false;
                     }
