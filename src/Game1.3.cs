@@ -867,6 +867,7 @@ namespace Zombie_Hunters
                         playerTypeTex[3] = Content.Load<Texture2D>("p3playerheal");
                         
                         players.Clear();
+                        prevPlayers.Clear();
                     }
                 }
                 else if (survivalMode == true)
@@ -906,6 +907,7 @@ namespace Zombie_Hunters
                         playerTypeTex[2] = Content.Load<Texture2D>("p4playerheal");
                         playerTypeTex[3] = Content.Load<Texture2D>("p3playerheal");
                         players.Clear();
+                        prevPlayers.Clear();
                         // survivalMode is cleared last. With it false, the main-list navigation
                         // becomes reachable again from the next call.
                         survivalMode = false;
@@ -973,7 +975,7 @@ namespace Zombie_Hunters
                             // Because && stops at the first false operand, those slots are never
                             // read when the list is too short. With two Players, pad three is
                             // placed in slot 1 or slot 0.
-                            if (players.Count > 2 && players[1].padNum == PlayerIndex.Two)
+                            if (players.Count > 2 && players[0].padNum == PlayerIndex.One && players[1].padNum == PlayerIndex.Two)
                                 players[2] = pNew[p];
                             else if (players[0].padNum == PlayerIndex.One || players[0].padNum == PlayerIndex.Two)
                                 players[1] = pNew[p];
@@ -1753,6 +1755,7 @@ namespace Zombie_Hunters
                         playerTypeTex[2] = Content.Load<Texture2D>("p4playerheal");
                         playerTypeTex[3] = Content.Load<Texture2D>("p3playerheal");
                         players.Clear();
+                        prevPlayers.Clear();
                     }
                 }
                 else if (survivalMode == true)
@@ -1791,6 +1794,7 @@ namespace Zombie_Hunters
                         playerTypeTex[2] = Content.Load<Texture2D>("p4playerheal");
                         playerTypeTex[3] = Content.Load<Texture2D>("p3playerheal");
                         players.Clear();
+                        prevPlayers.Clear();
                         survivalMode = false;
                     }
                 }
@@ -1843,7 +1847,7 @@ namespace Zombie_Hunters
 
                         if (pNew[p].padNum == PlayerIndex.Three)
                         {
-                            if (players.Count > 2 && players[1].padNum == PlayerIndex.Two)
+                            if (players.Count > 2 && players[0].padNum == PlayerIndex.One && players[1].padNum == PlayerIndex.Two)
                                 players[2] = pNew[p];
                             else if (players[0].padNum == PlayerIndex.One || players[0].padNum == PlayerIndex.Two)
                                 players[1] = pNew[p];
@@ -2614,6 +2618,7 @@ namespace Zombie_Hunters
                         playerTypeTex[2] = Content.Load<Texture2D>("p4playerheal");
                         playerTypeTex[3] = Content.Load<Texture2D>("p3playerheal");
                         players.Clear();
+                        prevPlayers.Clear();
                     }
                 }
                 else if (survivalMode == true)
@@ -2652,6 +2657,7 @@ namespace Zombie_Hunters
                         playerTypeTex[2] = Content.Load<Texture2D>("p4playerheal");
                         playerTypeTex[3] = Content.Load<Texture2D>("p3playerheal");
                         players.Clear();
+                        prevPlayers.Clear();
                         survivalMode = false;
                     }
                 }
@@ -2700,7 +2706,7 @@ namespace Zombie_Hunters
                     {
                         if (pNew[p].padNum == PlayerIndex.Three)
                         {
-                            if (players.Count > 2 && players[1].padNum == PlayerIndex.Two)
+                            if (players.Count > 2 && players[0].padNum == PlayerIndex.One && players[1].padNum == PlayerIndex.Two)
                                 players[2] = pNew[p];
                             else if (players[0].padNum == PlayerIndex.One || players[0].padNum == PlayerIndex.Two)
                                 players[1] = pNew[p];
@@ -3469,6 +3475,7 @@ namespace Zombie_Hunters
                         playerTypeTex[2] = Content.Load<Texture2D>("p4playerheal");
                         playerTypeTex[3] = Content.Load<Texture2D>("p3playerheal");
                         players.Clear();
+                        prevPlayers.Clear();
                     }
                 }
                 else if (survivalMode == true)
@@ -3507,6 +3514,7 @@ namespace Zombie_Hunters
                         playerTypeTex[2] = Content.Load<Texture2D>("p4playerheal");
                         playerTypeTex[3] = Content.Load<Texture2D>("p3playerheal");
                         players.Clear();
+                        prevPlayers.Clear();
                         survivalMode = false;
                     }
                 }
@@ -3555,7 +3563,7 @@ namespace Zombie_Hunters
                     {
                         if (pNew[p].padNum == PlayerIndex.Three)
                         {
-                            if (players.Count > 2 && players[1].padNum == PlayerIndex.Two)
+                            if (players.Count > 2 && players[0].padNum == PlayerIndex.One && players[1].padNum == PlayerIndex.Two)
                                 players[2] = pNew[p];
                             else if (players[0].padNum == PlayerIndex.One || players[0].padNum == PlayerIndex.Two)
                                 players[1] = pNew[p];
