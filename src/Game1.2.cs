@@ -222,7 +222,7 @@ namespace Zombie_Hunters
                                     {
                                         if (tempPlayers[i].padNum == PlayerIndex.Three)
                                         {
-                                            if (players.Count > 2 && players[1].padNum == PlayerIndex.Two)
+                                            if (players.Count > 2 && players[0].padNum == PlayerIndex.One && players[1].padNum == PlayerIndex.Two)
                                                 players[2] = tempPlayers[i];
                                             else if (players[0].padNum == PlayerIndex.One || players[0].padNum == PlayerIndex.Two)
                                                 players[1] = tempPlayers[i];
@@ -567,50 +567,10 @@ namespace Zombie_Hunters
                                 zombies = players[i].zList;
                                 pickUps = players[i].getMoneys;
                                 // A player whose stats[0] drops below 1 is dead. The index added
-                                // to deadNum must point at that player's slot in prevPlayers,
-                                // which is ordered by gamepad. These branches work that slot out
-                                // from the current index and from who else is in prevPlayers.
+                                // to deadNum is that player's own slot in prevPlayers.
                                 if (players[i].getStats[0] < 1)
                                 {
-                                    if (players[i].padNum == PlayerIndex.One)
-                                        deadNum.Add(0);
-                                    else if (players[i].padNum == PlayerIndex.Two)
-                                    {
-                                        if (i == 1 || prevPlayers.Count > 0 && prevPlayers[0].padNum == PlayerIndex.One)
-                                            deadNum.Add(1);
-                                        else
-                                            deadNum.Add(0);
-                                    }
-                                    else if (players[i].padNum == PlayerIndex.Three)
-                                    {
-                                        if (i == 2 || prevPlayers.Count > 1 && prevPlayers[1].padNum
-                                            == PlayerIndex.Two)
-                                            deadNum.Add(2);
-                                        else
-                                        {
-                                            if (i == 1 && prevPlayers.Count == 0 ||
-                                                i == 1 && prevPlayers.Count == 1 &&
-                                                prevPlayers[0].padNum == PlayerIndex.Four ||
-                                                prevPlayers.Count == 1 && prevPlayers[0].padNum == PlayerIndex.One &&
-                                                players.Count == 2 && players[0].padNum == PlayerIndex.Three ||
-                                                prevPlayers.Count > 0 && prevPlayers[0].padNum == PlayerIndex.Two &&
-                                                players.Count == 2 && players[0].padNum == PlayerIndex.Three)
-                                                deadNum.Add(1);
-                                            else
-                                                deadNum.Add(0);
-                                        }
-                                    }
-                                    else if (players[i].padNum == PlayerIndex.Four)
-                                    {
-                                        if (i == 0 && prevPlayers.Count == 0)
-                                            deadNum.Add(3);
-                                        else if (i == 2 && prevPlayers.Count == 0)
-                                            deadNum.Add(2);
-                                        else if (i == 1 && prevPlayers.Count == 0)
-                                            deadNum.Add(1);
-                                        else
-                                            deadNum.Add(3);
-                                    }
+                                    deadNum.Add(prevPlayers.IndexOf(players[i]));
                                     // A dead player's bullets are removed, and their turrets are
                                     // set to zero health.
                                     for (int g = 0; g < players[i].gList.Count; g++)
@@ -759,18 +719,18 @@ namespace Zombie_Hunters
                                                 (1000 - mapPosition.X), players[i].Position.Y);
                                             foreach (Zombie z in zombies)
                                             {
-                                                z.X = z.Position.X - (1000 - mapPosition.X);
+                                                z.X = z.Position.X - (500 - mapPosition.X);
                                             }
                                             foreach (Money m in pickUps)
                                             {
-                                                m.X = m.Position.X - (1000 - mapPosition.X);
+                                                m.X = m.Position.X - (500 - mapPosition.X);
                                             }
                                             for (int g = 0; g < players[i].gList.Count; g++)
                                             {
                                                 for (int h = 0; h < players[i].gList[g].blist.Count; h++)
                                                 {
                                                     players[i].gList[g].blist[h].X =
-                                                        players[i].gList[g].blist[h].X - (1000 - mapPosition.X);
+                                                        players[i].gList[g].blist[h].X - (500 - mapPosition.X);
                                                     players[i].gList[g].blist[h].Update(gameTime);
                                                 }
                                             }
@@ -779,12 +739,12 @@ namespace Zombie_Hunters
                                                 for (int g = 0; g < players[j].turretList.Count; g++)
                                                 {
                                                     players[j].turretList[g].X =
-                                                        players[j].turretList[g].X - (1000 - mapPosition.X);
+                                                        players[j].turretList[g].X - (500 - mapPosition.X);
                                                     players[j].turretList[g].Update(gameTime);
                                                     for (int f = 0; f < players[j].turretList[g].getBullets.Count; f++)
                                                     {
                                                         players[j].turretList[g].getBullets[f].X =
-                                                            players[j].turretList[g].getBullets[f].X - (1000 - mapPosition.X);
+                                                            players[j].turretList[g].getBullets[f].X - (500 - mapPosition.X);
                                                         players[j].turretList[g].getBullets[f].Update(gameTime);
                                                     }
                                                 }
@@ -797,18 +757,18 @@ namespace Zombie_Hunters
                                                 800 - (1000 - mapPosition.Y) - 100);
                                             foreach (Zombie z in zombies)
                                             {
-                                                z.Y = z.Position.Y - (1000 - mapPosition.Y) - 100;
+                                                z.Y = z.Position.Y - (700 - mapPosition.Y);
                                             }
                                             foreach (Money m in pickUps)
                                             {
-                                                m.Y = m.Position.Y - (1000 - mapPosition.Y) - 100;
+                                                m.Y = m.Position.Y - (700 - mapPosition.Y);
                                             }
                                             for (int g = 0; g < players[i].gList.Count; g++)
                                             {
                                                 for (int h = 0; h < players[i].gList[g].blist.Count; h++)
                                                 {
                                                     players[i].gList[g].blist[h].Y =
-                                                        players[i].gList[g].blist[h].Y - (1000 - mapPosition.Y) - 100;
+                                                        players[i].gList[g].blist[h].Y - (700 - mapPosition.Y);
                                                     players[i].gList[g].blist[h].Update(gameTime);
                                                 }
                                             }
@@ -817,12 +777,12 @@ namespace Zombie_Hunters
                                                 for (int g = 0; g < players[j].turretList.Count; g++)
                                                 {
                                                     players[j].turretList[g].Y =
-                                                        players[j].turretList[g].Y - (1000 - mapPosition.Y) - 100;
+                                                        players[j].turretList[g].Y - (700 - mapPosition.Y);
                                                     players[j].turretList[g].Update(gameTime);
                                                     for (int f = 0; f < players[j].turretList[g].getBullets.Count; f++)
                                                     {
                                                         players[j].turretList[g].getBullets[f].Y =
-                                                            players[j].turretList[g].getBullets[f].Y - (1000 - mapPosition.Y) - 100;
+                                                            players[j].turretList[g].getBullets[f].Y - (700 - mapPosition.Y);
                                                         players[j].turretList[g].getBullets[f].Update(gameTime);
                                                     }
                                                 }
@@ -924,7 +884,7 @@ namespace Zombie_Hunters
                             {
                                 if (tempPlayers[i].padNum == PlayerIndex.Two)
                                 {
-                                    if (tempPlayers[0].padNum == PlayerIndex.One)
+                                    if (tempPlay[0].padNum == PlayerIndex.One)
                                         tempPlay[1] = tempPlayers[i];
                                     else
                                         tempPlay[0] = tempPlayers[i];
@@ -934,7 +894,7 @@ namespace Zombie_Hunters
                             {
                                 if (tempPlayers[i].padNum == PlayerIndex.Three)
                                 {
-                                    if (tempPlay.Count > 2 && tempPlay[1].padNum == PlayerIndex.Two)
+                                    if (tempPlay.Count > 2 && tempPlay[0].padNum == PlayerIndex.One && tempPlay[1].padNum == PlayerIndex.Two)
                                         tempPlay[2] = tempPlayers[i];
                                     else if (tempPlay[0].padNum == PlayerIndex.One || tempPlay[0].padNum == PlayerIndex.Two)
                                         tempPlay[1] = tempPlayers[i];
@@ -1002,6 +962,8 @@ namespace Zombie_Hunters
                                             int maxStat = 0;
                                             for (int i = 0; i < scores.Length; i++)
                                             {
+                                                max = 0;
+                                                maxStat = 0;
                                                 for (int p = 0; p < prevPlayers.Count; p++)
                                                 {
                                                     if (maxStat < prevPlayers[p].getStats[9])
@@ -1067,6 +1029,8 @@ namespace Zombie_Hunters
                                             int maxStat = 0;
                                             for (int i = 0; i < scoresSurvival.Length; i++)
                                             {
+                                                max = 0;
+                                                maxStat = 0;
                                                 for (int p = 0; p < prevPlayers.Count; p++)
                                                 {
                                                     if (maxStat < prevPlayers[p].getStats[9])
