@@ -76,6 +76,15 @@ namespace Zombie_Hunters.Tests
             Frames(2);
         }
 
+        /// <summary>
+        /// Updates per Draw (default 1). Software rendering makes Draw the slow part; with more,
+        /// Draw runs after that many updates and is given their summed time, as MonoGame's fixed
+        /// step does when it runs slowly.
+        /// </summary>
+        public int UpdatesPerDraw { get; set; } = 1;
+
+        int undrawn;
+
         /// <summary>Runs n frames of 1/60 s each.</summary>
         public void Frames(int n)
         {
@@ -86,6 +95,10 @@ namespace Zombie_Hunters.Tests
                 time.ElapsedGameTime = step;
                 time.TotalGameTime += step;
                 doUpdate.Invoke(Game, new object[] { time });
+                if (++undrawn < UpdatesPerDraw)
+                    continue;
+                time.ElapsedGameTime = TimeSpan.FromTicks(step.Ticks * undrawn);
+                undrawn = 0;
                 doDraw.Invoke(Game, new object[] { time });
             }
         }
