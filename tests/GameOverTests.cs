@@ -1,0 +1,257 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.GamerServices;
+using Xunit;
+
+namespace Zombie_Hunters.Tests
+{
+    /// <summary>Death, revival at wave end, the game-over screen and the saved high scores.</summary>
+    public class GameOverTests
+    {
+        static GameDriver Game(int pads)
+        {
+            // Draw is the slow part under software GL; it runs every 6th update with their time.
+            return new GameDriver(pads) { UpdatesPerDraw = 6 };
+        }
+
+        /// <summary>The first pad opens Play; each pad joins (warrior where asked) and confirms; Start, then A past the story.</summary>
+        static void StartStory(GameDriver d, int[] pads, params int[] warriors)
+        {
+            d.Press(pads[0], Pad.A);
+            foreach (int p in pads)
+            {
+                d.Press(p, Pad.A);
+                if (warriors.Contains(p))
+                    d.Press(p, Pad.Right);
+                d.Press(p, Pad.A);
+            }
+            d.Press(pads[0], Pad.Start);
+            Assert.True(d.Get<bool>("story"));
+            d.Press(pads[0], Pad.A);
+            Assert.False(d.Get<bool>("story"));
+        }
+
+        static List<Player> Players(GameDriver d)
+        {
+            return d.Get<List<Player>>("players");
+        }
+
+        static string[] Pads(IEnumerable<Player> players)
+        {
+            return players.Select(p => p.padNum.ToString()).ToArray();
+        }
+
+        /// <summary>Waits until wave 1's four zombies are out, then (if asked) sets the wave number, and waits for the wave's end.</summary>
+        static void ClearWaveOne(GameDriver d, int waveNum = 0)
+        {
+            d.Until(() => d.Get<int>("numSpawned") <= 0, 5, "wave 1 to spawn");
+            if (waveNum > 0)
+                d.Set("waveNum", waveNum);
+            d.Until(() => !d.Get<bool>("waveGoing") || d.Get<bool>("end") || d.Get<bool>("trial"), 15, "wave 1 to end");
+        }
+
+        static int[] SavedStory(GameDriver d)
+        {
+            string path = d.SavePath("TestContainer", "MyFile.txt");
+            try
+            {
+                return File.ReadAllLines(path).Select(int.Parse).ToArray();
+            }
+            catch (IOException)
+            {
+                return new int[0];
+            }
+            catch (FormatException)
+            {
+                return new int[0];
+            }
+        }
+
+        [Fact]
+        public void LonePlayerOnPadFourDiesItsScoreIsShownSavedInOrderAndReadBack()
+        {
+            using (GameDriver d = Game(4))
+            {
+                string path = d.SavePath("TestContainer", "MyFile.txt");
+                Directory.CreateDirectory(Path.GetDirectoryName(path));
+                File.WriteAllLines(path, new[] { "500", "300", "50", "20", "10" });
+
+                StartStory(d, new[] { 4 }, 4);
+                ClearWaveOne(d);
+                Player p4 = Players(d).Single();
+                Assert.Equal(PlayerIndex.Four, p4.padNum);
+                Assert.Equal(1, p4.getStats[0]);
+                Assert.Equal(100, p4.getStats[9]);
+
+                d.Press(4, Pad.Back);
+                Assert.True(d.Get<bool>("waveGoing"));
+                d.Until(() => d.Get<bool>("showScore"), 20, "the game-over screen");
+                Assert.Same(p4, d.Get<List<Player>>("tempPlay").Single());
+                d.Until(() => SavedStory(d).SequenceEqual(new[] { 500, 300, 100, 50, 20 }), 2, "the saved table");
+
+                d.Until(() => d.Get<bool>("titleScreen"), 8, "the title after 7 s");
+                Assert.False(d.Get<bool>("showScore"));
+                Assert.Empty(d.Get<List<Player>>("tempPlay"));
+                Assert.Empty(d.Get<List<Player>>("prevPlayers"));
+                for (int i = 0; i < 3; i++)
+                    d.Press(4, Pad.Down);
+                d.Press(4, Pad.A);
+                Assert.True(d.Get<bool>("highscores"));
+                Assert.Equal(new[] { 500, 300, 100, 50, 20 }, d.Get<int[]>("scores"));
+            }
+        }
+
+        [Fact]
+        public void TwoPlayersOnPadsTwoAndThreeBothDieAndBothScoresEnterTheTable()
+        {
+            using (GameDriver d = Game(3))
+            {
+                StartStory(d, new[] { 2, 3 }, 2, 3);
+                ClearWaveOne(d);
+                Assert.Equal(new[] { "Two", "Three" }, Pads(d.Get<List<Player>>("prevPlayers")));
+                // Pad Three, second in prevPlayers, buys Max Health (+30 to its score).
+                d.Press(3, Pad.X);
+                d.Frames(30);
+                for (int i = 0; i < 3; i++)
+                    d.Press(3, Pad.Down);
+                d.Press(3, Pad.A);
+                d.Press(3, Pad.A);
+                d.Press(3, Pad.B);
+                d.Press(3, Pad.B);
+                d.Frames(30);
+                Player p2 = Players(d)[0], p3 = Players(d)[1];
+                Assert.Equal(100, p2.getStats[9]);
+                Assert.Equal(130, p3.getStats[9]);
+
+                d.Press(2, Pad.Back);
+                Assert.True(d.Get<bool>("waveGoing"));
+                d.Until(() => d.Get<bool>("showScore"), 25, "the game-over screen");
+                Assert.Equal(new[] { "Two", "Three" }, Pads(d.Get<List<Player>>("tempPlay")));
+                d.Until(() => SavedStory(d).SequenceEqual(new[] { 130, 100, 0, 0, 0 }), 2, "the saved table");
+            }
+        }
+    
+
+        [Fact]
+        public void OfTwoPlayersPadThreeDiesTheSurvivorAndWorldKeepTheirPlacesAndPadThreeComesBackAtWaveEnd()
+        {
+            using (GameDriver d = Game(3))
+            {
+                Guide.IsTrialMode = false;
+                StartStory(d, new[] { 1, 3 }, 3);
+                // Wave 40's reward (2000 to spend) lets pad One buy health to outlast wave 41.
+                ClearWaveOne(d, 40);
+                Player p1 = Players(d)[0], p3 = Players(d)[1];
+                Assert.Equal(new[] { "One", "Three" }, Pads(Players(d)));
+                d.Press(1, Pad.X);
+                d.Frames(30);
+                for (int i = 0; i < 4; i++)
+                    d.Press(1, Pad.Down);
+                d.Press(1, Pad.A);
+                d.Press(1, Pad.A); // Energy: Health refill
+                d.Press(1, Pad.B);
+                for (int i = 0; i < 3; i++)
+                    d.Press(1, Pad.Down);
+                d.Press(1, Pad.A);
+                for (int i = 0; i < 8; i++)
+                    d.Press(1, Pad.A); // Upgrade Stats: Max Health
+                d.Press(1, Pad.B);
+                d.Press(1, Pad.B);
+                d.Frames(30);
+                Assert.Equal(18, p1.getStats[0]);
+
+                // Pad One walks to the lower right; the map stops near its lower right edge.
+                d.Axis(1, Stick.LX, 32767);
+                d.Axis(1, Stick.LY, 32767);
+                d.Until(() => p1.Position.X > 800 && p1.Position.Y > 560, 15, "pad One at the lower right");
+                d.Axis(1, Stick.LX, 0);
+                d.Axis(1, Stick.LY, 0);
+
+                d.Set("waveNum", 1);
+                d.Press(1, Pad.Back);
+                Assert.True(d.Get<bool>("waveGoing"));
+                Dictionary<Zombie, Vector2> before = null;
+                for (int f = 0; Players(d).Count == 2; f++)
+                {
+                    Assert.True(f < 60 * 20, "timed out waiting for pad Three to die");
+                    before = d.Get<List<Zombie>>("zombies").ToDictionary(z => z, z => z.Position - p1.Position);
+                    d.Frames(1);
+                }
+                // Re-centring on pad One overshoots the map's edges; it is clamped back to them and
+                // everything keeps its place relative to pad One (moved at most a frame's worth).
+                Assert.Same(p1, Players(d).Single());
+                Assert.Equal(new Vector2(500, 700), d.Get<Vector2>("mapPosition"));
+                List<Zombie> kept = d.Get<List<Zombie>>("zombies").Where(before.ContainsKey).ToList();
+                Assert.NotEmpty(kept);
+                foreach (Zombie z in kept)
+                    Assert.InRange(Vector2.Distance(z.Position - p1.Position, before[z]), 0, 20);
+
+                // Pad One stands and fires, its aim turning, at zombies circling it.
+                d.Axis(1, Stick.RT, 32767);
+                for (int k = 0; d.Get<bool>("waveGoing"); k++)
+                {
+                    Assert.True(k < 60 * 40, "timed out waiting for wave 2 to end");
+                    d.Axis(1, Stick.RX, (short)(32767 * Math.Sin(k / 20.0)));
+                    d.Axis(1, Stick.RY, (short)(32767 * Math.Cos(k / 20.0)));
+                    d.Frames(1);
+                }
+                d.Axis(1, Stick.RT, 0);
+                Assert.Equal(new[] { "One", "Three" }, Pads(Players(d)));
+                Assert.Same(p3, Players(d)[1]);
+                Assert.Equal(p3.getStats[1], p3.getStats[0]);
+            }
+        }
+    
+
+        [Fact]
+        public void LtOnTheEndScreenAndAOnTheTrialScreenPutBothPlayersOnTheGameOverScreen()
+        {
+            using (GameDriver d = Game(3))
+            {
+                Guide.IsTrialMode = false;
+                StartStory(d, new[] { 2, 3 });
+                ClearWaveOne(d, 15);
+                Assert.True(d.Get<bool>("end"));
+                d.Axis(3, Stick.LT, 32767);
+                d.Frames(3);
+                d.Axis(3, Stick.LT, 0);
+                d.Until(() => d.Get<bool>("showScore"), 2, "the game-over screen");
+                Assert.Equal(new[] { "Two", "Three" }, Pads(d.Get<List<Player>>("tempPlay")));
+                Assert.Empty(Players(d));
+            }
+            using (GameDriver d = Game(3))
+            {
+                StartStory(d, new[] { 2, 3 });
+                ClearWaveOne(d, 5);
+                Assert.True(d.Get<bool>("trial"));
+                d.Press(2, Pad.A);
+                d.Until(() => d.Get<bool>("showScore"), 2, "the game-over screen");
+                Assert.Equal(new[] { "Two", "Three" }, Pads(d.Get<List<Player>>("tempPlay")));
+                Assert.Empty(Players(d));
+            }
+        }
+
+        [Fact]
+        public void BackToTheTitleForgetsConfirmedPlayersAndPadsFourTwoThreeAllStart()
+        {
+            using (GameDriver d = Game(4))
+            {
+                d.Press(4, Pad.A);
+                d.Press(4, Pad.A);
+                d.Press(4, Pad.A);
+                Assert.Single(Players(d));
+                d.Press(1, Pad.B); // an unjoined pad sends everyone back to the title
+                Assert.False(d.Get<bool>("playerScreen"));
+                Assert.Empty(Players(d));
+                Assert.Empty(d.Get<List<Player>>("prevPlayers"));
+
+                StartStory(d, new[] { 4, 2, 3 });
+                Assert.Equal(new[] { "Two", "Three", "Four" }, Pads(Players(d)));
+                Assert.Equal(new[] { "Four", "Two", "Three" }, Pads(d.Get<List<Player>>("prevPlayers")));
+            }
+        }
+    }
+}
