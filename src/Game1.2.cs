@@ -200,7 +200,6 @@ namespace Zombie_Hunters
                                     }
                                     // These four passes sort players by gamepad: One first, then
                                     // Two, Three and Four, each taking the lowest slot still free.
-                                    // The deadNum indexes computed on death depend on this order.
                                     for (int i = 0; i < players.Count; i++)
                                     {
                                         if (tempPlayers[i].padNum == PlayerIndex.One)
