@@ -73,8 +73,10 @@ namespace Zombie_Hunters.Tests
         [Fact]
         public void LonePlayerOnPadFourDiesItsScoreIsShownSavedInOrderAndReadBack()
         {
+            string saveRoot;
             using (GameDriver d = Game(4))
             {
+                saveRoot = d.SaveRoot;
                 string path = d.SavePath("TestContainer", "MyFile.txt");
                 Directory.CreateDirectory(Path.GetDirectoryName(path));
                 File.WriteAllLines(path, new[] { "500", "300", "50", "20", "10" });
@@ -96,6 +98,12 @@ namespace Zombie_Hunters.Tests
                 Assert.False(d.Get<bool>("showScore"));
                 Assert.Empty(d.Get<List<Player>>("tempPlay"));
                 Assert.Empty(d.Get<List<Player>>("prevPlayers"));
+            }
+            // A new game run on the same save device reads the table back on its high-score screen.
+            using (GameDriver d = Game(4))
+            {
+                Environment.SetEnvironmentVariable("XDG_DATA_HOME", saveRoot);
+                Assert.Equal(new int[5], d.Get<int[]>("scores"));
                 for (int i = 0; i < 3; i++)
                     d.Press(4, Pad.Down);
                 d.Press(4, Pad.A);
