@@ -53,6 +53,14 @@ namespace Zombie_Hunters.Tests
             d.Until(() => !d.Get<bool>("waveGoing") || d.Get<bool>("end") || d.Get<bool>("trial"), 15, "wave 1 to end");
         }
 
+        /// <summary>Waits up to 6 s of game time for the asynchronous save, then checks the story table's file.</summary>
+        static void AssertSaved(GameDriver d, params int[] expected)
+        {
+            for (int f = 0; f < 360 && !SavedStory(d).SequenceEqual(expected); f++)
+                d.Frames(1);
+            Assert.Equal(expected, SavedStory(d));
+        }
+
         static int[] SavedStory(GameDriver d)
         {
             string path = d.SavePath("TestContainer", "MyFile.txt");
@@ -92,7 +100,7 @@ namespace Zombie_Hunters.Tests
                 Assert.True(d.Get<bool>("waveGoing"));
                 d.Until(() => d.Get<bool>("showScore"), 20, "the game-over screen");
                 Assert.Same(p4, d.Get<List<Player>>("tempPlay").Single());
-                d.Until(() => SavedStory(d).SequenceEqual(new[] { 500, 300, 100, 50, 20 }), 2, "the saved table");
+                AssertSaved(d, 500, 300, 100, 50, 20);
 
                 d.Until(() => d.Get<bool>("titleScreen"), 8, "the title after 7 s");
                 Assert.False(d.Get<bool>("showScore"));
@@ -138,7 +146,7 @@ namespace Zombie_Hunters.Tests
                 Assert.True(d.Get<bool>("waveGoing"));
                 d.Until(() => d.Get<bool>("showScore"), 25, "the game-over screen");
                 Assert.Equal(new[] { "Two", "Three" }, Pads(d.Get<List<Player>>("tempPlay")));
-                d.Until(() => SavedStory(d).SequenceEqual(new[] { 130, 100, 0, 0, 0 }), 2, "the saved table");
+                AssertSaved(d, 130, 100, 0, 0, 0);
             }
         }
     
