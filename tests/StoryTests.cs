@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
@@ -18,6 +19,14 @@ namespace Zombie_Hunters.Tests
         static Vector2 Center(object sprite) { return (Vector2)sprite.GetType().GetProperty("Center").GetValue(sprite); }
 
         static int[] Stats(object player) { return F<int[]>(player, "stats"); }
+
+        static int Health(GameDriver d)
+        {
+            int sum = 0;
+            foreach (object p in L(d, "players"))
+                sum += Stats(p)[0];
+            return sum;
+        }
 
         static int PadOf(object player) { return (int)F<PlayerIndex>(player, "index") + 1; }
 
@@ -45,7 +54,7 @@ namespace Zombie_Hunters.Tests
         /// Plays as the players would: each pad aims its right stick at the nearest zombie and holds
         /// the right trigger, and (if asked) walks its left stick to the nearest pickup.
         /// </summary>
-        static void Fight(GameDriver d, Func<bool> done, double seconds, string what, bool fetchPickups = false)
+        static void Fight(GameDriver d, Func<bool> done, double seconds, string what, bool fetchPickups = false, Action step = null)
         {
             for (int f = 0; f < seconds * 60 && !done(); f++)
             {
@@ -55,19 +64,36 @@ namespace Zombie_Hunters.Tests
                     Push(d, PadOf(p), Stick.RX, Stick.RY, z == null ? Vector2.Zero : Center(z) - Center(p));
                     d.Axis(PadOf(p), Stick.RT, (short)(z == null ? 0 : 32767));
                     object m = fetchPickups ? Nearest(L(d, "pickUps"), Center(p)) : null;
-                    Push(d, PadOf(p), Stick.LX, Stick.LY, m == null ? Vector2.Zero : Center(m) - Center(p));
+                    Vector2 walk = m == null ? Vector2.Zero : Center(m) - Center(p);
+                    if (z != null && z.GetType().Name.StartsWith("Boss"))
+                    {
+                        // Against a boss each player circles it, backing off when it comes near.
+                        Vector2 away = Center(p) - Center(z);
+                        walk = new Vector2(-away.Y, away.X) * (PadOf(p) % 2 == 0 ? 1 : -1) + away * (away.Length() < 350 ? 1 : -0.2f);
+                    }
+                    Push(d, PadOf(p), Stick.LX, Stick.LY, walk);
                 }
                 d.Frames(1);
+                if (step != null)
+                    step();
             }
-            for (int pad = 1; pad <= 4; pad++)
-                foreach (object p in L(d, "players"))
-                    if (PadOf(p) == pad)
-                    {
-                        d.Axis(pad, Stick.RT, 0);
-                        Push(d, pad, Stick.LX, Stick.LY, Vector2.Zero);
-                    }
+            foreach (object p in L(d, "prevPlayers"))
+            {
+                d.Axis(PadOf(p), Stick.RT, 0);
+                Push(d, PadOf(p), Stick.LX, Stick.LY, Vector2.Zero);
+            }
             d.Frames(2);
-            Assert.True(done(), "timed out waiting for " + what);
+            Assert.True(done(), "timed out waiting for " + what + ": " + State(d));
+        }
+
+        static string State(GameDriver d)
+        {
+            string s = "wave " + d.Get<int>("waveNum") + " map " + d.Get<Vector2>("mapPosition") + " players";
+            foreach (object p in L(d, "players"))
+                s += " " + PadOf(p) + "@" + F<Vector2>(p, "position") + " hp " + Stats(p)[0];
+            foreach (object z in L(d, "zombies"))
+                s += " " + z.GetType().Name + "@" + F<Vector2>(z, "position") + " hp " + F<int>(z, "Health");
+            return s;
         }
 
         /// <summary>From the title: Play, every pad joins and confirms its default healer, Start, then A past the story.</summary>
@@ -139,6 +165,129 @@ namespace Zombie_Hunters.Tests
                 Assert.False(d.Get<bool>("story"));
                 Assert.Equal("zombiebattle", Song());
                 Assert.Equal(1, d.Get<int>("waveNum"));
+            }
+        }
+
+        [Fact]
+        public void AWaveSpawnsAtTheCornersIsFoughtPaysAndLeadsToABiggerWave()
+        {
+            using (GameDriver d = new GameDriver(2))
+            {
+                StartStory(d, 2);
+                IList players = L(d, "players"), zombies = L(d, "zombies");
+                d.Until(() => zombies.Count > 0, 5, "the first batch");
+                Vector2 map = d.Get<Vector2>("mapPosition");
+                Assert.Equal(4, zombies.Count);
+                foreach (Vector2 corner in new[] { new Vector2(1300, 1300), new Vector2(1300, 200), new Vector2(200, 200), new Vector2(200, 1300) })
+                    Assert.Contains(zombies.Cast<object>(), z => Vector2.Distance(F<Vector2>(z, "position") + map, corner) < 10);
+
+                // The left stick walks the player and scrolls the map.
+                d.Axis(1, Stick.LX, 30000);
+                d.Frames(20);
+                d.Axis(1, Stick.LX, 0);
+                Assert.True(d.Get<Vector2>("mapPosition").X > map.X);
+
+                // Standing still, the zombies come to the players and cost health.
+                int[] s1 = Stats(players[0]), s2 = Stats(players[1]);
+                d.Until(() => s1[0] + s2[0] < 20, 20, "a zombie to reach a player");
+
+                Fight(d, () => zombies.Count == 0 && !d.Get<bool>("waveGoing"), 40, "the first wave to be cleared");
+                // Each player gets the wave reward: 100 score and 50 pay.
+                Assert.True(s1[9] >= 100 && s2[9] >= 100, "the wave reward score");
+                Assert.True(s1[8] >= 250 && s2[8] >= 250, "the wave reward pay");
+                Assert.Equal(2, d.Get<int>("waveNum"));
+                Assert.False(d.Get<bool>("showScore"));
+
+                d.Press(2, Pad.Back);
+                Assert.True(d.Get<bool>("waveGoing"));
+                Assert.Equal(15, d.Get<int>("numSpawned") + zombies.Count);
+
+                // A kill sometimes drops a pickup; a player walks over it before it expires.
+                int score = s1[9] + s2[9], pay = s1[8] + s2[8];
+                Fight(d, () => L(d, "pickUps").Count > 0, 60, "a pickup");
+                // A kill pays its shooter 15 and scores 75.
+                Assert.True(s1[9] + s2[9] >= score + 75 && s1[8] + s2[8] >= pay + 15, "a kill's pay and score");
+                object m = L(d, "pickUps")[0];
+                pay = s1[8] + s2[8];
+                Fight(d, () => !L(d, "pickUps").Contains(m), 10, "the pickup to be taken", fetchPickups: true);
+                Assert.False(F<bool>(m, "timeAbove"), "taken, not expired");
+                if (F<string>(m, "str") == "money")
+                    Assert.True(s1[8] + s2[8] >= pay + 100);
+            }
+        }
+
+        /// <summary>
+        /// Checks that the boss of the current wave spawns alone, walks, turns and fires, and that
+        /// one of its bullets costs a player health; if asked, fights it until its death ends the wave.
+        /// </summary>
+        static void FightBoss(GameDriver d, int wave, string boss, bool kill)
+        {
+            d.Until(() => L(d, "zombies").Count > 0, 5, boss);
+            object b = L(d, "zombies")[0];
+            Assert.Equal(boss, b.GetType().Name);
+            Assert.Single(L(d, "zombies"));
+
+            // While they fight it, it walks on the map, turns, and a bullet of it (not a touch)
+            // costs a player health.
+            Vector2 from = F<Vector2>(b, "position") + d.Get<Vector2>("mapPosition");
+            float facing = F<float>(b, "rotation");
+            bool walked = false, turned = false, shot = false;
+            int health = Health(d);
+            Func<bool> done = () => kill ? L(d, "zombies").Count == 0 && !d.Get<bool>("waveGoing") : walked && turned && shot;
+            Fight(d, done, 150, kill ? boss + "'s death" : boss + " to walk, turn and hit", step: () =>
+            {
+                bool touching = false;
+                foreach (object p in L(d, "players"))
+                    touching |= Vector2.Distance(Center(p), Center(b)) < 40;
+                shot |= !touching && Health(d) < health;
+                health = Health(d);
+                walked |= F<Vector2>(b, "position") + d.Get<Vector2>("mapPosition") != from;
+                turned |= F<float>(b, "rotation") != facing;
+            });
+            Assert.True(walked && turned && shot, boss + " walked, turned and hit");
+            Assert.Equal(kill ? wave + 1 : wave, d.Get<int>("waveNum"));
+        }
+
+        [Fact]
+        public void TheWaveFiveBossSpawnsAloneFiresAndItsDeathEndsTheWave()
+        {
+            using (GameDriver d = new GameDriver(3))
+            {
+                Guide.IsTrialMode = false;
+                StartStory(d, 3);
+                d.Set("waveNum", 5);
+                FightBoss(d, 5, "Boss1", true);
+            }
+        }
+
+        [Theory]
+        [InlineData(10, "Boss2")]
+        [InlineData(15, "Boss3")]
+        public void TheLaterBossesHeadForTheNearestPlayerAndFire(int wave, string boss)
+        {
+            using (GameDriver d = new GameDriver(3))
+            {
+                Guide.IsTrialMode = false;
+                StartStory(d, 3);
+                d.Set("waveNum", wave);
+                // Pad 1 walks right, towards the boss's corner, pad 2 up-left, away from it, and
+                // pad 3 stays in the middle, so the list holds nearest, farthest, middle.
+                d.Axis(1, Stick.LX, 30000);
+                d.Axis(2, Stick.LX, -30000);
+                d.Axis(2, Stick.LY, -30000);
+                d.Until(() => L(d, "zombies").Count > 0, 5, boss);
+                d.Frames(40);
+                d.Axis(1, Stick.LX, 0);
+                d.Axis(2, Stick.LX, 0);
+                d.Axis(2, Stick.LY, 0);
+                object b = L(d, "zombies")[0];
+                Vector2 at = F<Vector2>(b, "position");
+                object nearest = L(d, "players").Cast<object>().OrderBy(p => Vector2.Distance(F<Vector2>(p, "position"), at)).First();
+                Vector2 to = F<Vector2>(nearest, "position") - at;
+                float heading = F<float>(b, "tankOrientation");
+                Assert.Equal(1, PadOf(nearest));
+                Assert.True(Math.Abs(MathHelper.WrapAngle(heading - (float)Math.Atan2(to.Y, to.X))) < 0.2f, boss + " heads for the nearest player");
+                FightBoss(d, wave, boss, false);
             }
         }
     }
