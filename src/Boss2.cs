@@ -114,13 +114,13 @@ namespace Zombie_Hunters
                     tankCaughtDistanceTemp += 250;
                 }
 
-                // Finds the nearest player by comparing adjacent entries. This relies on the
-                // p.Count > 0 check above, since it reads p[0].
+                // Finds the nearest player by comparing each entry with the nearest so far. This
+                // relies on the p.Count > 0 check above, since it reads p[0].
                 float targetToPlayer = Vector2.Distance(Position, p[0].Position);
                 int specPlayer = 0;
                 for (int i = 0; i < p.Count - 1; i++)
                 {
-                    if (Vector2.Distance(Position, p[i].Position) > Vector2.Distance(Position, p[i+1].Position))
+                    if (targetToPlayer > Vector2.Distance(Position, p[i+1].Position))
                     {
                         targetToPlayer = Vector2.Distance(Position, p[i+1].Position);
                         specPlayer = i + 1;

@@ -143,13 +143,13 @@ namespace Zombie_Hunters
                         tankCaughtDistanceTemp += 250;
                     }
 
-                    // Linear pass for the nearest player, comparing each pair of neighbours.
+                    // Linear pass for the nearest player, comparing each with the nearest so far.
                     // targetToPlayer ends as that player's distance and specPlayer as its index.
                     float targetToPlayer = Vector2.Distance(Position, p[0].Position);
                     int specPlayer = 0;
                     for (int i = 0; i < p.Count - 1; i++)
                     {
-                        if (Vector2.Distance(Position, p[i].Position) > Vector2.Distance(Position, p[i + 1].Position))
+                        if (targetToPlayer > Vector2.Distance(Position, p[i + 1].Position))
                         {
                             targetToPlayer = Vector2.Distance(Position, p[i + 1].Position);
                             specPlayer = i + 1;
@@ -317,7 +317,7 @@ namespace Zombie_Hunters
                     int specPlayer = 0;
                     for (int i = 0; i < p.Count - 1; i++)
                     {
-                        if (Vector2.Distance(Position, p[i].Position) > Vector2.Distance(Position, p[i + 1].Position))
+                        if (targetToPlayer > Vector2.Distance(Position, p[i + 1].Position))
                         {
                             targetToPlayer = Vector2.Distance(Position, p[i + 1].Position);
                             specPlayer = i + 1;
