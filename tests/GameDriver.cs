@@ -162,6 +162,8 @@ namespace Zombie_Hunters.Tests
 
         public void Dispose()
         {
+            // MediaPlayer is shared by every Game in the process, so a song must not outlive its test.
+            Microsoft.Xna.Framework.Media.MediaPlayer.Stop();
             Game.Dispose();
             Guide.IsTrialMode = true;
         }

@@ -204,9 +204,8 @@ namespace Zombie_Hunters.Tests
 
                 // A kill sometimes drops a pickup; a player walks over it before it expires.
                 int score = s1[9] + s2[9], pay = s1[8] + s2[8];
-                Fight(d, () => L(d, "pickUps").Count > 0, 60, "a pickup");
                 // A kill pays its shooter 15 and scores 75.
-                Assert.True(s1[9] + s2[9] >= score + 75 && s1[8] + s2[8] >= pay + 15, "a kill's pay and score");
+                Fight(d, () => s1[9] + s2[9] >= score + 75 && s1[8] + s2[8] >= pay + 15 && L(d, "pickUps").Count > 0, 60, "a kill's pay and score, and a pickup");
                 object m = L(d, "pickUps")[0];
                 pay = s1[8] + s2[8];
                 Fight(d, () => !L(d, "pickUps").Contains(m), 10, "the pickup to be taken", fetchPickups: true);
@@ -288,6 +287,30 @@ namespace Zombie_Hunters.Tests
                 Assert.Equal(1, PadOf(nearest));
                 Assert.True(Math.Abs(MathHelper.WrapAngle(heading - (float)Math.Atan2(to.Y, to.X))) < 0.2f, boss + " heads for the nearest player");
                 FightBoss(d, wave, boss, false);
+            }
+        }
+
+        [Fact]
+        public void ClearingWaveFifteenShowsTheEndScreenAndAContinuesPlay()
+        {
+            using (GameDriver d = new GameDriver(2))
+            {
+                Guide.IsTrialMode = false;
+                StartStory(d, 2);
+                // Wave 1's only batch is out; from here on it counts as wave 15. (Killing the wave
+                // 15 boss itself takes the starting guns far longer than a test may run.)
+                d.Until(() => L(d, "zombies").Count > 0, 5, "the first batch");
+                d.Set("waveNum", 15);
+                Fight(d, () => d.Get<bool>("end"), 40, "the end screen");
+                Assert.Equal(16, d.Get<int>("waveNum"));
+                Assert.Equal("ZombieStory", Song());
+                d.Frames(30);
+                Assert.True(d.Get<bool>("end"));
+                d.Press(2, Pad.A);
+                Assert.False(d.Get<bool>("end"));
+                Assert.Equal("zombiebattle", Song());
+                d.Press(1, Pad.Back);
+                d.Until(() => L(d, "zombies").Count > 0, 5, "wave 16");
             }
         }
     }
