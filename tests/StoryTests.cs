@@ -52,7 +52,8 @@ namespace Zombie_Hunters.Tests
 
         /// <summary>
         /// Plays as the players would: each pad aims its right stick at the nearest zombie and holds
-        /// the right trigger, and (if asked) walks its left stick to the nearest pickup.
+        /// the right trigger, backs away from a zombie that comes close, and (if asked) walks its
+        /// left stick to the nearest pickup.
         /// </summary>
         static void Fight(GameDriver d, Func<bool> done, double seconds, string what, bool fetchPickups = false, Action step = null)
         {
@@ -65,6 +66,8 @@ namespace Zombie_Hunters.Tests
                     d.Axis(PadOf(p), Stick.RT, (short)(z == null ? 0 : 32767));
                     object m = fetchPickups ? Nearest(L(d, "pickUps"), Center(p)) : null;
                     Vector2 walk = m == null ? Vector2.Zero : Center(m) - Center(p);
+                    if (m == null && z != null && Vector2.Distance(Center(z), Center(p)) < 150)
+                        walk = Center(p) - Center(z);
                     if (z != null && z.GetType().Name.StartsWith("Boss"))
                     {
                         // Against a boss each player circles it, backing off when it comes near.
@@ -205,7 +208,11 @@ namespace Zombie_Hunters.Tests
                 // A kill sometimes drops a pickup; a player walks over it before it expires.
                 int score = s1[9] + s2[9], pay = s1[8] + s2[8];
                 // A kill pays its shooter 15 and scores 75.
-                Fight(d, () => s1[9] + s2[9] >= score + 75 && s1[8] + s2[8] >= pay + 15 && L(d, "pickUps").Count > 0, 60, "a kill's pay and score, and a pickup");
+                // If a wave ends first, Back starts the next one.
+                bool back = false;
+                Fight(d, () => s1[9] + s2[9] >= score + 75 && s1[8] + s2[8] >= pay + 15 && L(d, "pickUps").Count > 0, 60, "a kill's pay and score, and a pickup",
+                    step: () => d.Button(1, Pad.Back, back = !back && !d.Get<bool>("waveGoing")));
+                d.Button(1, Pad.Back, false);
                 object m = L(d, "pickUps")[0];
                 pay = s1[8] + s2[8];
                 Fight(d, () => !L(d, "pickUps").Contains(m), 10, "the pickup to be taken", fetchPickups: true);
