@@ -1,0 +1,324 @@
+using System;
+using System.Collections;
+using System.Linq;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Media;
+using Xunit;
+
+namespace Zombie_Hunters.Tests
+{
+    /// <summary>Story mode through the real game: joining, waves, bosses and the end screen.</summary>
+    public class StoryTests
+    {
+        static T F<T>(object o, string field) { return GameDriver.Get<T>(o, field); }
+
+        static IList L(GameDriver d, string field) { return d.Get<IList>(field); }
+
+        static Vector2 Center(object sprite) { return (Vector2)sprite.GetType().GetProperty("Center").GetValue(sprite); }
+
+        static int[] Stats(object player) { return F<int[]>(player, "stats"); }
+
+        static int Health(GameDriver d)
+        {
+            int sum = 0;
+            foreach (object p in L(d, "players"))
+                sum += Stats(p)[0];
+            return sum;
+        }
+
+        static int PadOf(object player) { return (int)F<PlayerIndex>(player, "index") + 1; }
+
+        static string Song() { return MediaPlayer.Queue.ActiveSong.Name; }
+
+        /// <summary>Pushes a stick of the pad towards a screen direction (SDL's Y points down, as the screen's does).</summary>
+        static void Push(GameDriver d, int pad, Stick x, Stick y, Vector2 dir)
+        {
+            if (dir != Vector2.Zero)
+                dir.Normalize();
+            d.Axis(pad, x, (short)(dir.X * 30000));
+            d.Axis(pad, y, (short)(dir.Y * 30000));
+        }
+
+        static object Nearest(IList sprites, Vector2 from)
+        {
+            object best = null;
+            foreach (object s in sprites)
+                if (best == null || Vector2.Distance(Center(s), from) < Vector2.Distance(Center(best), from))
+                    best = s;
+            return best;
+        }
+
+        /// <summary>
+        /// Plays as the players would: each pad aims its right stick at the nearest zombie and holds
+        /// the right trigger, backs away from a zombie that comes close, and (if asked) walks its
+        /// left stick to the nearest pickup.
+        /// </summary>
+        static void Fight(GameDriver d, Func<bool> done, double seconds, string what, bool fetchPickups = false, Action step = null)
+        {
+            for (int f = 0; f < seconds * 60 && !done(); f++)
+            {
+                foreach (object p in L(d, "players"))
+                {
+                    object z = Nearest(L(d, "zombies"), Center(p));
+                    Push(d, PadOf(p), Stick.RX, Stick.RY, z == null ? Vector2.Zero : Center(z) - Center(p));
+                    d.Axis(PadOf(p), Stick.RT, (short)(z == null ? 0 : 32767));
+                    object m = fetchPickups ? Nearest(L(d, "pickUps"), Center(p)) : null;
+                    Vector2 walk = m == null ? Vector2.Zero : Center(m) - Center(p);
+                    if (m == null && z != null && Vector2.Distance(Center(z), Center(p)) < 150)
+                        walk = Center(p) - Center(z);
+                    if (z != null && z.GetType().Name.StartsWith("Boss"))
+                    {
+                        // Against a boss each player circles it, backing off when it comes near.
+                        Vector2 away = Center(p) - Center(z);
+                        walk = new Vector2(-away.Y, away.X) * (PadOf(p) % 2 == 0 ? 1 : -1) + away * (away.Length() < 350 ? 1 : -0.2f);
+                    }
+                    Push(d, PadOf(p), Stick.LX, Stick.LY, walk);
+                }
+                d.Frames(1);
+                if (step != null)
+                    step();
+            }
+            foreach (object p in L(d, "prevPlayers"))
+            {
+                d.Axis(PadOf(p), Stick.RT, 0);
+                Push(d, PadOf(p), Stick.LX, Stick.LY, Vector2.Zero);
+            }
+            d.Frames(2);
+            Assert.True(done(), "timed out waiting for " + what + ": " + State(d));
+        }
+
+        static string State(GameDriver d)
+        {
+            string s = "wave " + d.Get<int>("waveNum") + " map " + d.Get<Vector2>("mapPosition") + " players";
+            foreach (object p in L(d, "players"))
+                s += " " + PadOf(p) + "@" + F<Vector2>(p, "position") + " hp " + Stats(p)[0];
+            foreach (object z in L(d, "zombies"))
+                s += " " + z.GetType().Name + "@" + F<Vector2>(z, "position") + " hp " + F<int>(z, "Health");
+            return s;
+        }
+
+        /// <summary>From the title: Play, every pad joins and confirms its default healer, Start, then A past the story.</summary>
+        static void StartStory(GameDriver d, int pads)
+        {
+            d.Press(1, Pad.A);
+            for (int pad = 1; pad <= pads; pad++)
+            {
+                d.Press(pad, Pad.A);
+                d.Press(pad, Pad.A);
+            }
+            d.Press(1, Pad.Start);
+            d.Press(1, Pad.A);
+            Assert.False(d.Get<bool>("story"));
+        }
+
+        [Fact]
+        public void PadsJoinChooseClassesStepBackAndStartTheStory()
+        {
+            using (GameDriver d = new GameDriver(2))
+            {
+                d.Press(1, Pad.A);
+                Assert.True(d.Get<bool>("playerScreen"));
+                string[] type = d.Get<string[]>("playerType");
+                bool[] ready = d.Get<bool[]>("playersReady"), chose = d.Get<bool[]>("chosePlayer");
+
+                d.Press(2, Pad.A);
+                Assert.True(ready[1]);
+                foreach (string next in new[] { "warrior", "perfectionist", "destroyer", "energizer", "healer" })
+                {
+                    d.Press(2, Pad.Right);
+                    Assert.Equal(next, type[1]);
+                }
+                foreach (string next in new[] { "energizer", "destroyer" })
+                {
+                    d.Press(2, Pad.Left);
+                    Assert.Equal(next, type[1]);
+                }
+                d.Press(2, Pad.A);
+                Assert.True(chose[1]);
+                d.Press(2, Pad.B);
+                Assert.False(chose[1]);
+                Assert.Empty(L(d, "players"));
+                d.Press(2, Pad.B);
+                Assert.False(ready[1]);
+                d.Press(2, Pad.A);
+                d.Press(2, Pad.A);
+
+                d.Press(1, Pad.A);
+                d.Press(1, Pad.Left);
+                Assert.Equal("energizer", type[0]);
+                d.Press(1, Pad.Left);
+                Assert.Equal("destroyer", type[0]);
+                d.Press(1, Pad.A);
+                Assert.True(chose[0]);
+                Assert.True(d.Get<bool>("playerScreen"));
+
+                d.Press(2, Pad.Start);
+                IList players = L(d, "players");
+                Assert.Equal(2, players.Count);
+                Assert.Equal(new[] { 1, 2 }, new[] { PadOf(players[0]), PadOf(players[1]) });
+                Assert.Equal("SwordPersonDestroyer", F<Texture2D>(players[0], "texture").Name);
+                Assert.Equal("p2SwordPersonDestroyer", F<Texture2D>(players[1], "texture").Name);
+                Assert.True(d.Get<bool>("story"));
+                Assert.False(d.Get<bool>("titleScreen"));
+                Assert.Equal("ZombieStory", Song());
+
+                d.Press(2, Pad.A);
+                Assert.False(d.Get<bool>("story"));
+                Assert.Equal("zombiebattle", Song());
+                Assert.Equal(1, d.Get<int>("waveNum"));
+            }
+        }
+
+        [Fact]
+        public void AWaveSpawnsAtTheCornersIsFoughtPaysAndLeadsToABiggerWave()
+        {
+            using (GameDriver d = new GameDriver(2))
+            {
+                StartStory(d, 2);
+                IList players = L(d, "players"), zombies = L(d, "zombies");
+                d.Until(() => zombies.Count > 0, 5, "the first batch");
+                Vector2 map = d.Get<Vector2>("mapPosition");
+                Assert.Equal(4, zombies.Count);
+                foreach (Vector2 corner in new[] { new Vector2(1300, 1300), new Vector2(1300, 200), new Vector2(200, 200), new Vector2(200, 1300) })
+                    Assert.Contains(zombies.Cast<object>(), z => Vector2.Distance(F<Vector2>(z, "position") + map, corner) < 10);
+
+                // The left stick walks the player and scrolls the map.
+                d.Axis(1, Stick.LX, 30000);
+                d.Frames(20);
+                d.Axis(1, Stick.LX, 0);
+                Assert.True(d.Get<Vector2>("mapPosition").X > map.X);
+
+                // Standing still, the zombies come to the players and cost health.
+                int[] s1 = Stats(players[0]), s2 = Stats(players[1]);
+                d.Until(() => s1[0] + s2[0] < 20, 20, "a zombie to reach a player");
+
+                Fight(d, () => zombies.Count == 0 && !d.Get<bool>("waveGoing"), 40, "the first wave to be cleared");
+                // Each player gets the wave reward: 100 score and 50 pay.
+                Assert.True(s1[9] >= 100 && s2[9] >= 100, "the wave reward score");
+                Assert.True(s1[8] >= 250 && s2[8] >= 250, "the wave reward pay");
+                Assert.Equal(2, d.Get<int>("waveNum"));
+                Assert.False(d.Get<bool>("showScore"));
+
+                d.Press(2, Pad.Back);
+                Assert.True(d.Get<bool>("waveGoing"));
+                Assert.Equal(15, d.Get<int>("numSpawned") + zombies.Count);
+
+                // A kill sometimes drops a pickup; a player walks over it before it expires.
+                int score = s1[9] + s2[9], pay = s1[8] + s2[8];
+                // A kill pays its shooter 15 and scores 75.
+                // If a wave ends first, Back starts the next one.
+                bool back = false;
+                Fight(d, () => s1[9] + s2[9] >= score + 75 && s1[8] + s2[8] >= pay + 15 && L(d, "pickUps").Count > 0, 60, "a kill's pay and score, and a pickup",
+                    step: () => d.Button(1, Pad.Back, back = !back && !d.Get<bool>("waveGoing")));
+                d.Button(1, Pad.Back, false);
+                object m = L(d, "pickUps")[0];
+                pay = s1[8] + s2[8];
+                Fight(d, () => !L(d, "pickUps").Contains(m), 10, "the pickup to be taken", fetchPickups: true);
+                Assert.False(F<bool>(m, "timeAbove"), "taken, not expired");
+                if (F<string>(m, "str") == "money")
+                    Assert.True(s1[8] + s2[8] >= pay + 100);
+            }
+        }
+
+        /// <summary>
+        /// Checks that the boss of the current wave spawns alone, walks, turns and fires, and that
+        /// one of its bullets costs a player health; if asked, fights it until its death ends the wave.
+        /// </summary>
+        static void FightBoss(GameDriver d, int wave, string boss, bool kill)
+        {
+            d.Until(() => L(d, "zombies").Count > 0, 5, boss);
+            object b = L(d, "zombies")[0];
+            Assert.Equal(boss, b.GetType().Name);
+            Assert.Single(L(d, "zombies"));
+
+            // While they fight it, it walks on the map, turns, and a bullet of it (not a touch)
+            // costs a player health.
+            Vector2 from = F<Vector2>(b, "position") + d.Get<Vector2>("mapPosition");
+            float facing = F<float>(b, "rotation");
+            bool walked = false, turned = false, shot = false;
+            int health = Health(d);
+            Func<bool> done = () => kill ? L(d, "zombies").Count == 0 && !d.Get<bool>("waveGoing") : walked && turned && shot;
+            Fight(d, done, 150, kill ? boss + "'s death" : boss + " to walk, turn and hit", step: () =>
+            {
+                bool touching = false;
+                foreach (object p in L(d, "players"))
+                    touching |= Vector2.Distance(Center(p), Center(b)) < 40;
+                shot |= !touching && Health(d) < health;
+                health = Health(d);
+                walked |= F<Vector2>(b, "position") + d.Get<Vector2>("mapPosition") != from;
+                turned |= F<float>(b, "rotation") != facing;
+            });
+            Assert.True(walked && turned && shot, boss + " walked, turned and hit");
+            Assert.Equal(kill ? wave + 1 : wave, d.Get<int>("waveNum"));
+        }
+
+        [Fact]
+        public void TheWaveFiveBossSpawnsAloneFiresAndItsDeathEndsTheWave()
+        {
+            using (GameDriver d = new GameDriver(3))
+            {
+                Guide.IsTrialMode = false;
+                StartStory(d, 3);
+                d.Set("waveNum", 5);
+                FightBoss(d, 5, "Boss1", true);
+            }
+        }
+
+        [Theory]
+        [InlineData(10, "Boss2")]
+        [InlineData(15, "Boss3")]
+        public void TheLaterBossesHeadForTheNearestPlayerAndFire(int wave, string boss)
+        {
+            using (GameDriver d = new GameDriver(3))
+            {
+                Guide.IsTrialMode = false;
+                StartStory(d, 3);
+                d.Set("waveNum", wave);
+                // Pad 1 walks right, towards the boss's corner, pad 2 up-left, away from it, and
+                // pad 3 stays in the middle, so the list holds nearest, farthest, middle.
+                d.Axis(1, Stick.LX, 30000);
+                d.Axis(2, Stick.LX, -30000);
+                d.Axis(2, Stick.LY, -30000);
+                d.Until(() => L(d, "zombies").Count > 0, 5, boss);
+                d.Frames(40);
+                d.Axis(1, Stick.LX, 0);
+                d.Axis(2, Stick.LX, 0);
+                d.Axis(2, Stick.LY, 0);
+                object b = L(d, "zombies")[0];
+                Vector2 at = F<Vector2>(b, "position");
+                object nearest = L(d, "players").Cast<object>().OrderBy(p => Vector2.Distance(F<Vector2>(p, "position"), at)).First();
+                Vector2 to = F<Vector2>(nearest, "position") - at;
+                float heading = F<float>(b, "tankOrientation");
+                Assert.Equal(1, PadOf(nearest));
+                Assert.True(Math.Abs(MathHelper.WrapAngle(heading - (float)Math.Atan2(to.Y, to.X))) < 0.2f, boss + " heads for the nearest player");
+                FightBoss(d, wave, boss, false);
+            }
+        }
+
+        [Fact]
+        public void ClearingWaveFifteenShowsTheEndScreenAndAContinuesPlay()
+        {
+            using (GameDriver d = new GameDriver(2))
+            {
+                Guide.IsTrialMode = false;
+                StartStory(d, 2);
+                // Wave 1's only batch is out; from here on it counts as wave 15. (Killing the wave
+                // 15 boss itself takes the starting guns far longer than a test may run.)
+                d.Until(() => L(d, "zombies").Count > 0, 5, "the first batch");
+                d.Set("waveNum", 15);
+                Fight(d, () => d.Get<bool>("end"), 40, "the end screen");
+                Assert.Equal(16, d.Get<int>("waveNum"));
+                Assert.Equal("ZombieStory", Song());
+                d.Frames(30);
+                Assert.True(d.Get<bool>("end"));
+                d.Press(2, Pad.A);
+                Assert.False(d.Get<bool>("end"));
+                Assert.Equal("zombiebattle", Song());
+                d.Press(1, Pad.Back);
+                d.Until(() => L(d, "zombies").Count > 0, 5, "wave 16");
+            }
+        }
+    }
+}
