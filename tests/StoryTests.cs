@@ -99,13 +99,15 @@ namespace Zombie_Hunters.Tests
             return s;
         }
 
-        /// <summary>From the title: Play, every pad joins and confirms its default healer, Start, then A past the story.</summary>
-        static void StartStory(GameDriver d, int pads)
+        /// <summary>From the title: Play, every pad joins, steps Right to its class (0: the default healer) and confirms, Start, then A past the story.</summary>
+        static void StartStory(GameDriver d, int pads, int rights = 0)
         {
             d.Press(1, Pad.A);
             for (int pad = 1; pad <= pads; pad++)
             {
                 d.Press(pad, Pad.A);
+                for (int r = 0; r < rights; r++)
+                    d.Press(pad, Pad.Right);
                 d.Press(pad, Pad.A);
             }
             d.Press(1, Pad.Start);
@@ -239,8 +241,7 @@ namespace Zombie_Hunters.Tests
             float facing = F<float>(b, "rotation");
             bool walked = false, turned = false, shot = false;
             int health = Health(d);
-            Func<bool> done = () => kill ? L(d, "zombies").Count == 0 && !d.Get<bool>("waveGoing") : walked && turned && shot;
-            Fight(d, done, 150, kill ? boss + "'s death" : boss + " to walk, turn and hit", step: () =>
+            Fight(d, () => walked && turned && shot, 150, boss + " to walk, turn and hit", step: () =>
             {
                 bool touching = false;
                 foreach (object p in L(d, "players"))
@@ -250,7 +251,13 @@ namespace Zombie_Hunters.Tests
                 walked |= F<Vector2>(b, "position") + d.Get<Vector2>("mapPosition") != from;
                 turned |= F<float>(b, "rotation") != facing;
             });
-            Assert.True(walked && turned && shot, boss + " walked, turned and hit");
+            if (kill)
+            {
+                // LB takes each player's last gun, the bought one if there is one.
+                foreach (object p in L(d, "prevPlayers"))
+                    d.Press(PadOf(p), Pad.LB);
+                Fight(d, () => L(d, "zombies").Count == 0 && !d.Get<bool>("waveGoing"), 150, boss + "'s death");
+            }
             Assert.Equal(kill ? wave + 1 : wave, d.Get<int>("waveNum"));
         }
 
@@ -266,16 +273,57 @@ namespace Zombie_Hunters.Tests
             }
         }
 
+        /// <summary>
+        /// Wave 1 is fought with its reward counted as wave 200's (10000 pay each); then each pad opens
+        /// the shop, buys the Aura Gun (a perfectionist's comes at level 2), Max Health and Max AE,
+        /// and the wave number is set to the boss's wave for Back to start.
+        /// </summary>
+        static void Arm(GameDriver d, int pads, int wave)
+        {
+            d.Until(() => d.Get<int>("numSpawned") <= 0, 10, "wave 1's zombies");
+            d.Set("waveNum", 200);
+            Fight(d, () => !d.Get<bool>("waveGoing"), 40, "the end of wave 1");
+            d.Set("waveNum", wave);
+            for (int pad = 1; pad <= pads; pad++)
+            {
+                object p = L(d, "players")[pad - 1];
+                d.Press(pad, Pad.X);
+                d.Until(() => F<Rectangle>(p, "rect").Height == 220, 2, "the shop");
+                d.Press(pad, Pad.A);                                  // New Techniques
+                d.Press(pad, Pad.Down);
+                d.Press(pad, Pad.Down);
+                d.Press(pad, Pad.A);                                  // Aura Gun, 1200
+                d.Press(pad, Pad.B);
+                for (int i = 0; i < 3; i++)
+                    d.Press(pad, Pad.Down);
+                d.Press(pad, Pad.A);                                  // Upgrade Stats
+                for (int i = 0; i < 10; i++)
+                    d.Press(pad, Pad.A);                              // Max Health, 250 each
+                d.Press(pad, Pad.Down);
+                d.Press(pad, Pad.Down);
+                for (int i = 0; i < 30; i++)
+                    d.Press(pad, Pad.A);                              // Max AE, 125 each
+                d.Press(pad, Pad.B);
+                d.Press(pad, Pad.B);
+                d.Until(() => F<Rectangle>(p, "rect").Height == 100, 2, "the shop to close");
+                IList gun = F<IList>(p, "gun");
+                Assert.Equal("Aura_Gun", gun[1].GetType().Name);
+                Assert.Equal(2, F<int>(gun[1], "level"));
+                Assert.Equal(new[] { 15, 350 }, new[] { Stats(p)[0], Stats(p)[4] });
+            }
+        }
+
         [Theory]
         [InlineData(10, "Boss2")]
         [InlineData(15, "Boss3")]
-        public void TheLaterBossesHeadForTheNearestPlayerAndFire(int wave, string boss)
+        public void TheLaterBossesHeadForTheNearestPlayerFireAndDieToBoughtGuns(int wave, string boss)
         {
             using (GameDriver d = new GameDriver(3))
             {
                 Guide.IsTrialMode = false;
-                StartStory(d, 3);
-                d.Set("waveNum", wave);
+                StartStory(d, 3, 2);
+                Arm(d, 3, wave);
+                d.Press(1, Pad.Back);
                 // Pad 1 walks right, towards the boss's corner, pad 2 up-left, away from it, and
                 // pad 3 stays in the middle, so the list holds nearest, farthest, middle.
                 d.Axis(1, Stick.LX, 30000);
@@ -293,7 +341,7 @@ namespace Zombie_Hunters.Tests
                 float heading = F<float>(b, "tankOrientation");
                 Assert.Equal(1, PadOf(nearest));
                 Assert.True(Math.Abs(MathHelper.WrapAngle(heading - (float)Math.Atan2(to.Y, to.X))) < 0.2f, boss + " heads for the nearest player");
-                FightBoss(d, wave, boss, false);
+                FightBoss(d, wave, boss, true);
             }
         }
 
