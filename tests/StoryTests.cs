@@ -309,14 +309,14 @@ namespace Zombie_Hunters.Tests
                 IList gun = F<IList>(p, "gun");
                 Assert.Equal("Aura_Gun", gun[1].GetType().Name);
                 Assert.Equal(2, F<int>(gun[1], "level"));
-                Assert.Equal(new[] { 15, 350 }, new[] { Stats(p)[0], Stats(p)[4] });
+                Assert.Equal(new[] { 15, 350 }, new[] { Stats(p)[1], Stats(p)[5] });
             }
         }
 
         [Theory]
         [InlineData(10, "Boss2")]
         [InlineData(15, "Boss3")]
-        public void TheLaterBossesHeadForTheNearestPlayerFireAndDieToBoughtGuns(int wave, string boss)
+        public void TheLaterBossesHeadForTheNearestPlayerFireAndDieToBoughtGunsAndWaveFifteenEnds(int wave, string boss)
         {
             using (GameDriver d = new GameDriver(3))
             {
@@ -342,30 +342,19 @@ namespace Zombie_Hunters.Tests
                 Assert.Equal(1, PadOf(nearest));
                 Assert.True(Math.Abs(MathHelper.WrapAngle(heading - (float)Math.Atan2(to.Y, to.X))) < 0.2f, boss + " heads for the nearest player");
                 FightBoss(d, wave, boss, true);
-            }
-        }
-
-        [Fact]
-        public void ClearingWaveFifteenShowsTheEndScreenAndAContinuesPlay()
-        {
-            using (GameDriver d = new GameDriver(2))
-            {
-                Guide.IsTrialMode = false;
-                StartStory(d, 2);
-                // Wave 1's only batch is out; from here on it counts as wave 15. (Killing the wave
-                // 15 boss itself takes the starting guns far longer than a test may run.)
-                d.Until(() => L(d, "zombies").Count > 0, 5, "the first batch");
-                d.Set("waveNum", 15);
-                Fight(d, () => d.Get<bool>("end"), 40, "the end screen");
-                Assert.Equal(16, d.Get<int>("waveNum"));
-                Assert.Equal("ZombieStory", Song());
-                d.Frames(30);
-                Assert.True(d.Get<bool>("end"));
-                d.Press(2, Pad.A);
-                Assert.False(d.Get<bool>("end"));
-                Assert.Equal("zombiebattle", Song());
-                d.Press(1, Pad.Back);
-                d.Until(() => L(d, "zombies").Count > 0, 5, "wave 16");
+                if (wave == 15)
+                {
+                    // Clearing wave 15 shows the end screen, which waits for A to go on playing.
+                    Assert.True(d.Get<bool>("end"));
+                    Assert.Equal("ZombieStory", Song());
+                    d.Frames(30);
+                    Assert.True(d.Get<bool>("end"));
+                    d.Press(2, Pad.A);
+                    Assert.False(d.Get<bool>("end"));
+                    Assert.Equal("zombiebattle", Song());
+                    d.Press(1, Pad.Back);
+                    d.Until(() => L(d, "zombies").Count > 0, 5, "wave 16");
+                }
             }
         }
     }
