@@ -411,14 +411,14 @@ namespace Zombie_Hunters
                                         players[c].Position += players[c].Velocity;
                                 }
                                 // The next wave can be started by any player, but only when nobody
-                                // is in the upgrade menu.
+                                // is in the upgrade menu or has its panel moving.
                                 if (!waveGoing)
                                 {
                                     players[i].waveOver();
                                     bool iCanStart = true;
                                     for (int f = 0; f < players.Count; f++)
                                     {
-                                        if (players[f].isUpgradeMenu)
+                                        if (players[f].isUpgradeMenu || players[f].Rect.Height != 100)
                                             iCanStart = false;
                                     }
                                     if (iCanStart)

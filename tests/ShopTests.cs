@@ -166,6 +166,20 @@ namespace Zombie_Hunters.Tests
         }
 
         [Fact]
+        public void BackWhileAnotherPanelOpensDoesNotStartTheWave()
+        {
+            using (GameDriver d = Story(0, 0))
+            {
+                ClearFirstWave(d, 1);
+                object p = Player(d, 1);
+                d.Press(2, Pad.X);
+                d.Press(1, Pad.Back);
+                Assert.False(d.Get<bool>("waveGoing"));
+                d.Until(() => Height(p) == 220, 2, "the panel to open");
+            }
+        }
+
+        [Fact]
         public void BackRowsOfStatsEnergyAndForgetRestoreTheMainList()
         {
             using (GameDriver d = Story(0))
