@@ -3,6 +3,7 @@ using System.IO;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.GamerServices;
 using Xunit;
 
@@ -177,7 +178,13 @@ namespace Zombie_Hunters.Tests
         {
             // MediaPlayer is static: a song left playing would carry over into the next game.
             Microsoft.Xna.Framework.Media.MediaPlayer.Stop();
+            // The program runs one game with one OpenAL context; keep that context for the next game
+            // in this process, since MonoGame's static sound pools outlive a context that is shut down.
+            FieldInfo sound = typeof(SoundEffect).GetField("_systemState", Any);
+            object state = sound.GetValue(null);
+            sound.SetValue(null, Enum.ToObject(sound.FieldType, 0));
             Game.Dispose();
+            sound.SetValue(null, state);
             Guide.IsTrialMode = true;
         }
     }
