@@ -28,6 +28,14 @@ namespace Zombie_Hunters.Tests
             return sum;
         }
 
+        static int Pay(GameDriver d)
+        {
+            int sum = 0;
+            foreach (object p in L(d, "players"))
+                sum += Stats(p)[8];
+            return sum;
+        }
+
         static int PadOf(object player) { return (int)F<PlayerIndex>(player, "index") + 1; }
 
         static string Song() { return MediaPlayer.Queue.ActiveSong.Name; }
@@ -176,9 +184,11 @@ namespace Zombie_Hunters.Tests
         [Fact]
         public void AWaveSpawnsAtTheCornersIsFoughtPaysAndLeadsToABiggerWave()
         {
-            using (GameDriver d = new GameDriver(2))
+            // Four players, so that the hunt for a pickup (one kill in four drops one) is not
+            // lost to the zombies that two players cannot shoot down before they reach them.
+            using (GameDriver d = new GameDriver(4))
             {
-                StartStory(d, 2);
+                StartStory(d, 4);
                 IList players = L(d, "players"), zombies = L(d, "zombies");
                 d.Until(() => zombies.Count > 0, 5, "the first batch");
                 Vector2 map = d.Get<Vector2>("mapPosition");
@@ -215,12 +225,13 @@ namespace Zombie_Hunters.Tests
                 Fight(d, () => s1[9] + s2[9] >= score + 75 && s1[8] + s2[8] >= pay + 15 && L(d, "pickUps").Count > 0, 60, "a kill's pay and score, and a pickup",
                     step: () => d.Button(1, Pad.Back, back = !back && !d.Get<bool>("waveGoing")));
                 d.Button(1, Pad.Back, false);
-                object m = L(d, "pickUps")[0];
-                pay = s1[8] + s2[8];
+                // The newest pickup, so that it has the most of its ten seconds left.
+                object m = L(d, "pickUps")[L(d, "pickUps").Count - 1];
+                pay = Pay(d);
                 Fight(d, () => !L(d, "pickUps").Contains(m), 10, "the pickup to be taken", fetchPickups: true);
                 Assert.False(F<bool>(m, "timeAbove"), "taken, not expired");
                 if (F<string>(m, "str") == "money")
-                    Assert.True(s1[8] + s2[8] >= pay + 100);
+                    Assert.True(Pay(d) >= pay + 100);
             }
         }
 
