@@ -60,10 +60,10 @@ namespace Zombie_Hunters.Tests
 
         /// <summary>
         /// Plays as the players would: each pad aims its right stick at the nearest zombie and holds
-        /// the right trigger, backs away from a zombie that comes close, and (if asked) walks its
-        /// left stick to the nearest pickup.
+        /// the right trigger, backs away from a zombie that comes close, and (if given) walks its
+        /// left stick to the pickup.
         /// </summary>
-        static void Fight(GameDriver d, Func<bool> done, double seconds, string what, bool fetchPickups = false, Action step = null)
+        static void Fight(GameDriver d, Func<bool> done, double seconds, string what, object pickup = null, Action step = null)
         {
             for (int f = 0; f < seconds * 60 && !done(); f++)
             {
@@ -72,9 +72,8 @@ namespace Zombie_Hunters.Tests
                     object z = Nearest(L(d, "zombies"), Center(p));
                     Push(d, PadOf(p), Stick.RX, Stick.RY, z == null ? Vector2.Zero : Center(z) - Center(p));
                     d.Axis(PadOf(p), Stick.RT, (short)(z == null ? 0 : 32767));
-                    object m = fetchPickups ? Nearest(L(d, "pickUps"), Center(p)) : null;
-                    Vector2 walk = m == null ? Vector2.Zero : Center(m) - Center(p);
-                    if (m == null && z != null && Vector2.Distance(Center(z), Center(p)) < 150)
+                    Vector2 walk = pickup == null ? Vector2.Zero : Center(pickup) - Center(p);
+                    if (pickup == null && z != null && Vector2.Distance(Center(z), Center(p)) < 150)
                         walk = Center(p) - Center(z);
                     if (z != null && z.GetType().Name.StartsWith("Boss"))
                     {
@@ -222,13 +221,14 @@ namespace Zombie_Hunters.Tests
                 // A kill pays its shooter 15 and scores 75.
                 // If a wave ends first, Back starts the next one.
                 bool back = false;
-                Fight(d, () => s1[9] + s2[9] >= score + 75 && s1[8] + s2[8] >= pay + 15 && L(d, "pickUps").Count > 0, 60, "a kill's pay and score, and a pickup",
+                Func<object> fresh = () => L(d, "pickUps").Cast<object>().FirstOrDefault(x => F<float>(x, "time") < 1);
+                Fight(d, () => s1[9] + s2[9] >= score + 75 && s1[8] + s2[8] >= pay + 15 && fresh() != null, 60, "a kill's pay and score, and a pickup",
                     step: () => d.Button(1, Pad.Back, back = !back && !d.Get<bool>("waveGoing")));
                 d.Button(1, Pad.Back, false);
-                // The newest pickup, so that it has the most of its ten seconds left.
-                object m = L(d, "pickUps")[L(d, "pickUps").Count - 1];
+                // A pickup just dropped, so that the players have most of its ten seconds to reach it.
+                object m = fresh();
                 pay = Pay(d);
-                Fight(d, () => !L(d, "pickUps").Contains(m), 10, "the pickup to be taken", fetchPickups: true);
+                Fight(d, () => !L(d, "pickUps").Contains(m), 10, "the pickup to be taken", pickup: m);
                 Assert.False(F<bool>(m, "timeAbove"), "taken, not expired");
                 if (F<string>(m, "str") == "money")
                     Assert.True(Pay(d) >= pay + 100);
