@@ -28,6 +28,14 @@ namespace Zombie_Hunters.Tests
             return sum;
         }
 
+        static int Pay(GameDriver d)
+        {
+            int sum = 0;
+            foreach (object p in L(d, "players"))
+                sum += Stats(p)[8];
+            return sum;
+        }
+
         static int PadOf(object player) { return (int)F<PlayerIndex>(player, "index") + 1; }
 
         static string Song() { return MediaPlayer.Queue.ActiveSong.Name; }
@@ -52,10 +60,10 @@ namespace Zombie_Hunters.Tests
 
         /// <summary>
         /// Plays as the players would: each pad aims its right stick at the nearest zombie and holds
-        /// the right trigger, backs away from a zombie that comes close, and (if asked) walks its
-        /// left stick to the nearest pickup.
+        /// the right trigger, backs away from a zombie that comes close, and (if given) walks its
+        /// left stick to the pickup.
         /// </summary>
-        static void Fight(GameDriver d, Func<bool> done, double seconds, string what, bool fetchPickups = false, Action step = null)
+        static void Fight(GameDriver d, Func<bool> done, double seconds, string what, object pickup = null, Action step = null)
         {
             for (int f = 0; f < seconds * 60 && !done(); f++)
             {
@@ -64,9 +72,8 @@ namespace Zombie_Hunters.Tests
                     object z = Nearest(L(d, "zombies"), Center(p));
                     Push(d, PadOf(p), Stick.RX, Stick.RY, z == null ? Vector2.Zero : Center(z) - Center(p));
                     d.Axis(PadOf(p), Stick.RT, (short)(z == null ? 0 : 32767));
-                    object m = fetchPickups ? Nearest(L(d, "pickUps"), Center(p)) : null;
-                    Vector2 walk = m == null ? Vector2.Zero : Center(m) - Center(p);
-                    if (m == null && z != null && Vector2.Distance(Center(z), Center(p)) < 150)
+                    Vector2 walk = pickup == null ? Vector2.Zero : Center(pickup) - Center(p);
+                    if (pickup == null && z != null && Vector2.Distance(Center(z), Center(p)) < 150)
                         walk = Center(p) - Center(z);
                     if (z != null && z.GetType().Name.StartsWith("Boss"))
                     {
@@ -176,9 +183,11 @@ namespace Zombie_Hunters.Tests
         [Fact]
         public void AWaveSpawnsAtTheCornersIsFoughtPaysAndLeadsToABiggerWave()
         {
-            using (GameDriver d = new GameDriver(2))
+            // Four players, so that the hunt for a pickup (one kill in four drops one) is not
+            // lost to the zombies that two players cannot shoot down before they reach them.
+            using (GameDriver d = new GameDriver(4))
             {
-                StartStory(d, 2);
+                StartStory(d, 4);
                 IList players = L(d, "players"), zombies = L(d, "zombies");
                 d.Until(() => zombies.Count > 0, 5, "the first batch");
                 Vector2 map = d.Get<Vector2>("mapPosition");
@@ -212,15 +221,17 @@ namespace Zombie_Hunters.Tests
                 // A kill pays its shooter 15 and scores 75.
                 // If a wave ends first, Back starts the next one.
                 bool back = false;
-                Fight(d, () => s1[9] + s2[9] >= score + 75 && s1[8] + s2[8] >= pay + 15 && L(d, "pickUps").Count > 0, 60, "a kill's pay and score, and a pickup",
+                Func<object> fresh = () => L(d, "pickUps").Cast<object>().FirstOrDefault(x => F<float>(x, "time") < 1);
+                Fight(d, () => s1[9] + s2[9] >= score + 75 && s1[8] + s2[8] >= pay + 15 && fresh() != null, 60, "a kill's pay and score, and a pickup",
                     step: () => d.Button(1, Pad.Back, back = !back && !d.Get<bool>("waveGoing")));
                 d.Button(1, Pad.Back, false);
-                object m = L(d, "pickUps")[0];
-                pay = s1[8] + s2[8];
-                Fight(d, () => !L(d, "pickUps").Contains(m), 10, "the pickup to be taken", fetchPickups: true);
+                // A pickup just dropped, so that the players have most of its ten seconds to reach it.
+                object m = fresh();
+                pay = Pay(d);
+                Fight(d, () => !L(d, "pickUps").Contains(m), 10, "the pickup to be taken", pickup: m);
                 Assert.False(F<bool>(m, "timeAbove"), "taken, not expired");
                 if (F<string>(m, "str") == "money")
-                    Assert.True(s1[8] + s2[8] >= pay + 100);
+                    Assert.True(Pay(d) >= pay + 100);
             }
         }
 
