@@ -1,4 +1,6 @@
+using System;
 using System.Collections;
+using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
 using Xunit;
@@ -225,10 +227,24 @@ namespace Zombie_Hunters.Tests
                 d.Press(1, Pad.Back);
                 Assert.True(d.Get<bool>("waveGoing"));
 
-                // When the last zombie of the wave is within the shield's reach, the shield ends the wave at once.
+                // When the last zombies of the wave (one or two: two can be walked into in one frame) are within
+                // the shield's reach, the shield ends the wave at once. Once all have spawned the player walks at
+                // the nearest, since a zombie can circle a player who stands still.
                 IList zombies = d.Get<IList>("zombies");
-                d.Until(() => d.Get<int>("numSpawned") <= 0 && zombies.Count == 1
-                    && Vector2.Distance(Center(p), Center(zombies[0])) < 70, 30, "the last zombie to come near");
+                Func<bool> near = () => d.Get<int>("numSpawned") <= 0 && zombies.Count > 0 && zombies.Count <= 2
+                    && zombies.Cast<object>().All(z => Vector2.Distance(Center(p), Center(z)) < 70);
+                for (int f = 0; f < 60 * 60 && !near(); f++)
+                {
+                    object z = d.Get<int>("numSpawned") > 0 ? null
+                        : zombies.Cast<object>().OrderBy(o => Vector2.Distance(Center(p), Center(o))).FirstOrDefault();
+                    Vector2 to = z == null ? Vector2.Zero : Vector2.Normalize(Center(z) - Center(p)) * 30000;
+                    d.Axis(1, Stick.LX, (short)to.X);
+                    d.Axis(1, Stick.LY, (short)to.Y);
+                    d.Frames(1);
+                }
+                d.Axis(1, Stick.LX, 0);
+                d.Axis(1, Stick.LY, 0);
+                Assert.True(near(), "timed out waiting for the last zombie to come near");
                 d.Button(1, Pad.Down, true);
                 d.Frames(2);
                 d.Button(1, Pad.Down, false);
