@@ -174,6 +174,19 @@ namespace Zombie_Hunters.Tests
             return Path.Combine(SaveRoot, "SaveDevice", container, file);
         }
 
+        /// <summary>Waits up to 6 s of game time for the asynchronous save to leave a table's five lines, then returns them.</summary>
+        public string[] Saved(string container, string file)
+        {
+            string path = SavePath(container, file);
+            Func<string[]> read = () =>
+            {
+                try { return File.ReadAllLines(path); }
+                catch (IOException) { return new string[0]; }
+            };
+            Until(() => read().Length == 5, 6, "the save of " + file);
+            return read();
+        }
+
         public void Dispose()
         {
             // MediaPlayer is static: a song left playing would carry over into the next game.

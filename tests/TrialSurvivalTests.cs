@@ -62,7 +62,7 @@ namespace Zombie_Hunters.Tests
                 List<Player> shown = driver.Get<List<Player>>("tempPlay");
                 Assert.Single(shown);
                 Assert.Equal(500, shown[0].getStats[9]);
-                Assert.Equal("500", File.ReadAllLines(driver.SavePath("TestContainer", "MyFile.txt"))[0]);
+                Assert.Equal("500", driver.Saved("TestContainer", "MyFile.txt")[0]);
                 Assert.False(driver.Exited);
             }
 
@@ -134,7 +134,7 @@ namespace Zombie_Hunters.Tests
                 Assert.True(score > 0);
                 Assert.True(driver.Get<bool>("showScore"));
                 driver.Frames(10);
-                Assert.Equal(score.ToString(), File.ReadAllLines(driver.SavePath("TestContainer2", "MyFile2.txt"))[0]);
+                Assert.Equal(score.ToString(), driver.Saved("TestContainer2", "MyFile2.txt")[0]);
 
                 // Back on the title, the high-score screen's survival page shows it.
                 driver.Until(() => driver.Get<bool>("titleScreen") && !driver.Get<bool>("showScore"), 9, "the title");
