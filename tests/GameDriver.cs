@@ -136,6 +136,24 @@ namespace Zombie_Hunters.Tests
             Frames(3);
         }
 
+        /// <summary>From the title: the first pad opens Play; each pad joins, steps Right rights[k] times to its class
+        /// (0 healer, 1 warrior, 2 perfectionist, 3 destroyer, 4 energizer) and confirms; Start, then A past the story.</summary>
+        public void StartStory(int[] pads, params int[] rights)
+        {
+            Press(pads[0], Pad.A);
+            for (int k = 0; k < pads.Length; k++)
+            {
+                Press(pads[k], Pad.A);
+                for (int r = 0; r < (k < rights.Length ? rights[k] : 0); r++)
+                    Press(pads[k], Pad.Right);
+                Press(pads[k], Pad.A);
+            }
+            Press(pads[0], Pad.Start);
+            Assert.True(Get<bool>("story"));
+            Press(pads[0], Pad.A);
+            Assert.False(Get<bool>("story"));
+        }
+
         public bool Exited
         {
             get { return (bool)typeof(Game).GetField("_shouldExit", Any).GetValue(Game); }

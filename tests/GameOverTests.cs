@@ -20,18 +20,7 @@ namespace Zombie_Hunters.Tests
         /// <summary>The first pad opens Play; each pad joins (warrior where asked) and confirms; Start, then A past the story.</summary>
         static void StartStory(GameDriver d, int[] pads, params int[] warriors)
         {
-            d.Press(pads[0], Pad.A);
-            foreach (int p in pads)
-            {
-                d.Press(p, Pad.A);
-                if (warriors.Contains(p))
-                    d.Press(p, Pad.Right);
-                d.Press(p, Pad.A);
-            }
-            d.Press(pads[0], Pad.Start);
-            Assert.True(d.Get<bool>("story"));
-            d.Press(pads[0], Pad.A);
-            Assert.False(d.Get<bool>("story"));
+            d.StartStory(pads, pads.Select(p => warriors.Contains(p) ? 1 : 0).ToArray());
         }
 
         static List<Player> Players(GameDriver d)

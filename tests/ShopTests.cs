@@ -18,17 +18,7 @@ namespace Zombie_Hunters.Tests
         static GameDriver Story(params int[] rights)
         {
             GameDriver d = new GameDriver(rights.Length);
-            d.Press(1, Pad.A);
-            for (int i = 0; i < rights.Length; i++)
-            {
-                d.Press(i + 1, Pad.A);
-                for (int r = 0; r < rights[i]; r++)
-                    d.Press(i + 1, Pad.Right);
-                d.Press(i + 1, Pad.A);
-            }
-            d.Press(1, Pad.Start);
-            d.Press(1, Pad.A);
-            Assert.False(d.Get<bool>("story"));
+            d.StartStory(Enumerable.Range(1, rights.Length).ToArray(), rights);
             Assert.Equal(rights.Length, d.Get<IList>("players").Count);
             return d;
         }

@@ -109,17 +109,7 @@ namespace Zombie_Hunters.Tests
         /// <summary>From the title: Play, every pad joins, steps Right to its class (0: the default healer) and confirms, Start, then A past the story.</summary>
         static void StartStory(GameDriver d, int pads, int rights = 0)
         {
-            d.Press(1, Pad.A);
-            for (int pad = 1; pad <= pads; pad++)
-            {
-                d.Press(pad, Pad.A);
-                for (int r = 0; r < rights; r++)
-                    d.Press(pad, Pad.Right);
-                d.Press(pad, Pad.A);
-            }
-            d.Press(1, Pad.Start);
-            d.Press(1, Pad.A);
-            Assert.False(d.Get<bool>("story"));
+            d.StartStory(Enumerable.Range(1, pads).ToArray(), Enumerable.Repeat(rights, pads).ToArray());
         }
 
         [Fact]

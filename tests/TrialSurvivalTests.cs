@@ -14,13 +14,7 @@ namespace Zombie_Hunters.Tests
         static GameDriver ToTrialScreen()
         {
             GameDriver driver = new GameDriver(1);
-            driver.Press(1, Pad.A);
-            driver.Press(1, Pad.A);
-            driver.Press(1, Pad.A);
-            driver.Press(1, Pad.Start);
-            Assert.True(driver.Get<bool>("story"));
-            driver.Press(1, Pad.A);
-            Assert.False(driver.Get<bool>("story"));
+            driver.StartStory(new[] { 1 });
 
             // Bring the game to the end of wave 5 (boss already beaten); the wave ends by itself.
             driver.Set("waveNum", 5);
