@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using System.Reflection;
 using System.Runtime.InteropServices;
+using System.Threading;
+using EasyStorage;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.GamerServices;
@@ -41,6 +43,9 @@ namespace Zombie_Hunters.Tests
         readonly MethodInfo pump, doUpdate, doDraw;
         readonly GameTime time = new GameTime();
 
+        int saves;
+        Exception saveError;
+
         public Game1 Game { get; private set; }
 
         public string SaveRoot { get; private set; }
@@ -72,6 +77,11 @@ namespace Zombie_Hunters.Tests
             doDraw = typeof(Game).GetMethod("DoDraw", Any);
 
             Game.RunOneFrame();
+            Get<IAsyncSaveDevice>("saveDevice").SaveCompleted += (sender, args) =>
+            {
+                saveError = args.Error;
+                Interlocked.Increment(ref saves);
+            };
             if (skipIntro)
                 Set("time2", 5.01f);
             Frames(2);
@@ -192,17 +202,17 @@ namespace Zombie_Hunters.Tests
             return Path.Combine(SaveRoot, "SaveDevice", container, file);
         }
 
-        /// <summary>Waits up to 6 s of game time for the asynchronous save to leave a table's five lines, then returns them.</summary>
+        /// <summary>
+        /// Waits up to 10 s for the game's asynchronous save to complete, then returns the table's lines.
+        /// It waits in real time, with the game stopped: the save runs on a pool thread that may start late,
+        /// and reads the players that the game clears 7 s later. The file is not read before: a read open
+        /// while the save creates it makes the save fail.
+        /// </summary>
         public string[] Saved(string container, string file)
         {
-            string path = SavePath(container, file);
-            Func<string[]> read = () =>
-            {
-                try { return File.ReadAllLines(path); }
-                catch (IOException) { return new string[0]; }
-            };
-            Until(() => read().Length == 5, 6, "the save of " + file);
-            return read();
+            Assert.True(SpinWait.SpinUntil(() => Volatile.Read(ref saves) > 0, 10000), "timed out waiting for the save of " + file);
+            Assert.Null(saveError);
+            return File.ReadAllLines(SavePath(container, file));
         }
 
         public void Dispose()
@@ -216,6 +226,15 @@ namespace Zombie_Hunters.Tests
             sound.SetValue(null, Enum.ToObject(sound.FieldType, 0));
             Game.Dispose();
             sound.SetValue(null, state);
+            // A song's streaming thread can restart its source while the song is disposed, and the
+            // source goes back to the pool still playing; a song given it in the next game would not
+            // open. Every source is stopped before that game.
+            Assembly mono = typeof(SoundEffect).Assembly;
+            Type controller = mono.GetType("Microsoft.Xna.Framework.Audio.OpenALSoundController");
+            object instance = controller.GetField("_instance", Any).GetValue(null);
+            Delegate stop = (Delegate)mono.GetType("MonoGame.OpenAL.AL").GetField("SourceStop", Any).GetValue(null);
+            foreach (int source in (int[])controller.GetField("allSourcesArray", Any).GetValue(instance))
+                stop.DynamicInvoke(source);
             Guide.IsTrialMode = true;
         }
     }

@@ -42,29 +42,10 @@ namespace Zombie_Hunters.Tests
             d.Until(() => !d.Get<bool>("waveGoing") || d.Get<bool>("end") || d.Get<bool>("trial"), 15, "wave 1 to end");
         }
 
-        /// <summary>Waits up to 6 s of game time for the asynchronous save, then checks the story table's file.</summary>
+        /// <summary>Waits for the asynchronous save, then checks the story table's file.</summary>
         static void AssertSaved(GameDriver d, params int[] expected)
         {
-            for (int f = 0; f < 360 && !SavedStory(d).SequenceEqual(expected); f++)
-                d.Frames(1);
-            Assert.Equal(expected, SavedStory(d));
-        }
-
-        static int[] SavedStory(GameDriver d)
-        {
-            string path = d.SavePath("TestContainer", "MyFile.txt");
-            try
-            {
-                return File.ReadAllLines(path).Select(int.Parse).ToArray();
-            }
-            catch (IOException)
-            {
-                return new int[0];
-            }
-            catch (FormatException)
-            {
-                return new int[0];
-            }
+            Assert.Equal(expected, d.Saved("TestContainer", "MyFile.txt").Select(int.Parse));
         }
 
         [Fact]
