@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Linq;
+using System.Reflection;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
@@ -242,8 +243,12 @@ namespace Zombie_Hunters.Tests
             float facing = F<float>(b, "rotation");
             bool walked = false, turned = false, shot = false;
             int health = Health(d);
+            // Until then it keeps its full health, so that the players' fire cannot end it first.
+            FieldInfo bossHealth = typeof(Zombie).GetField("Health", BindingFlags.Instance | BindingFlags.NonPublic);
+            object full = bossHealth.GetValue(b);
             Fight(d, () => walked && turned && shot, 150, boss + " to walk, turn and hit", step: () =>
             {
+                bossHealth.SetValue(b, full);
                 bool touching = false;
                 foreach (object p in L(d, "players"))
                     touching |= Vector2.Distance(Center(p), Center(b)) < 40;
