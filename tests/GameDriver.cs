@@ -7,6 +7,7 @@ using EasyStorage;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Graphics;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -111,6 +112,21 @@ namespace Zombie_Hunters.Tests
                 time.ElapsedGameTime = TimeSpan.FromTicks(step.Ticks * undrawn);
                 undrawn = 0;
                 doDraw.Invoke(Game, new object[] { time });
+            }
+        }
+
+        /// <summary>Draws the current frame into a texture of the screen's size and returns its pixels.</summary>
+        public Color[] Frame()
+        {
+            GraphicsDevice device = Game.GraphicsDevice;
+            using (RenderTarget2D target = new RenderTarget2D(device, device.PresentationParameters.BackBufferWidth, device.PresentationParameters.BackBufferHeight))
+            {
+                device.SetRenderTarget(target);
+                typeof(Game1).GetMethod("Draw", Any).Invoke(Game, new object[] { time });
+                device.SetRenderTarget(null);
+                Color[] pixels = new Color[target.Width * target.Height];
+                target.GetData(pixels);
+                return pixels;
             }
         }
 

@@ -73,6 +73,8 @@ namespace Zombie_Hunters.Tests
                 IList gun = F<IList>(p, "gun");
                 Assert.Equal(5700, s[8]);
                 Open(d, 1);
+                // The field, the player, the HUD and the open panel show through the wave-over overlay.
+                Assert.True(d.Frame().Distinct().Count() > 3, "the shop is covered by one colour");
 
                 d.Press(1, Pad.Down);
                 Assert.Equal(1, F<int>(p, "indexStrings"));
