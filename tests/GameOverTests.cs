@@ -175,13 +175,18 @@ namespace Zombie_Hunters.Tests
                 foreach (Zombie z in kept)
                     Assert.InRange(Vector2.Distance(z.Position - p1.Position, before[z]), 0, 20);
 
-                // Pad One stands and fires, its aim turning, at zombies circling it.
+                // Pad One stands and fires at the nearest of the zombies circling it.
                 d.Axis(1, Stick.RT, 32767);
                 for (int k = 0; d.Get<bool>("waveGoing"); k++)
                 {
-                    Assert.True(k < 60 * 40, "timed out waiting for wave 2 to end");
-                    d.Axis(1, Stick.RX, (short)(32767 * Math.Sin(k / 20.0)));
-                    d.Axis(1, Stick.RY, (short)(32767 * Math.Cos(k / 20.0)));
+                    List<Zombie> zombies = d.Get<List<Zombie>>("zombies");
+                    Assert.True(k < 60 * 40, "timed out waiting for wave 2 to end: health " + p1.getStats[0] + ", zombies at "
+                        + string.Join(" ", zombies.Select(z => z.Center - p1.Center)));
+                    Vector2 aim = zombies.Count == 0 ? Vector2.Zero : zombies.OrderBy(z => Vector2.Distance(z.Center, p1.Center)).First().Center - p1.Center;
+                    if (aim != Vector2.Zero)
+                        aim.Normalize();
+                    d.Axis(1, Stick.RX, (short)(30000 * aim.X));
+                    d.Axis(1, Stick.RY, (short)(30000 * aim.Y));
                     d.Frames(1);
                 }
                 d.Axis(1, Stick.RT, 0);
