@@ -153,6 +153,15 @@ namespace Zombie_Hunters.Tests
             setAxis(pads[pad - 1], (int)axis, value);
         }
 
+        /// <summary>Pushes a stick of the pad towards a screen direction, or lets it go for none (SDL's Y points down, as the screen's does).</summary>
+        public void Push(int pad, Stick x, Stick y, Vector2 dir)
+        {
+            if (dir != Vector2.Zero)
+                dir.Normalize();
+            Axis(pad, x, (short)(dir.X * 30000));
+            Axis(pad, y, (short)(dir.Y * 30000));
+        }
+
         /// <summary>Presses and releases a button, a few frames each.</summary>
         public void Press(int pad, Pad button)
         {

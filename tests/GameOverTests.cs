@@ -182,11 +182,8 @@ namespace Zombie_Hunters.Tests
                     List<Zombie> zombies = d.Get<List<Zombie>>("zombies");
                     Assert.True(k < 60 * 40, "timed out waiting for wave 2 to end: health " + p1.getStats[0] + ", zombies at "
                         + string.Join(" ", zombies.Select(z => z.Center - p1.Center)));
-                    Vector2 aim = zombies.Count == 0 ? Vector2.Zero : zombies.OrderBy(z => Vector2.Distance(z.Center, p1.Center)).First().Center - p1.Center;
-                    if (aim != Vector2.Zero)
-                        aim.Normalize();
-                    d.Axis(1, Stick.RX, (short)(30000 * aim.X));
-                    d.Axis(1, Stick.RY, (short)(30000 * aim.Y));
+                    Zombie nearest = zombies.OrderBy(z => Vector2.Distance(z.Center, p1.Center)).FirstOrDefault();
+                    d.Push(1, Stick.RX, Stick.RY, nearest == null ? Vector2.Zero : nearest.Center - p1.Center);
                     d.Frames(1);
                 }
                 d.Axis(1, Stick.RT, 0);

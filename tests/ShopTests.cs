@@ -229,9 +229,7 @@ namespace Zombie_Hunters.Tests
                 {
                     object z = d.Get<int>("numSpawned") > 0 ? null
                         : zombies.Cast<object>().OrderBy(o => Vector2.Distance(Center(p), Center(o))).FirstOrDefault();
-                    Vector2 to = z == null ? Vector2.Zero : Vector2.Normalize(Center(z) - Center(p)) * 30000;
-                    d.Axis(1, Stick.LX, (short)to.X);
-                    d.Axis(1, Stick.LY, (short)to.Y);
+                    d.Push(1, Stick.LX, Stick.LY, z == null ? Vector2.Zero : Center(z) - Center(p));
                     d.Frames(1);
                 }
                 d.Axis(1, Stick.LX, 0);

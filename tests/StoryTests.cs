@@ -41,15 +41,6 @@ namespace Zombie_Hunters.Tests
 
         static string Song() { return MediaPlayer.Queue.ActiveSong.Name; }
 
-        /// <summary>Pushes a stick of the pad towards a screen direction (SDL's Y points down, as the screen's does).</summary>
-        static void Push(GameDriver d, int pad, Stick x, Stick y, Vector2 dir)
-        {
-            if (dir != Vector2.Zero)
-                dir.Normalize();
-            d.Axis(pad, x, (short)(dir.X * 30000));
-            d.Axis(pad, y, (short)(dir.Y * 30000));
-        }
-
         static object Nearest(IList sprites, Vector2 from)
         {
             object best = null;
@@ -71,7 +62,7 @@ namespace Zombie_Hunters.Tests
                 foreach (object p in L(d, "players"))
                 {
                     object z = Nearest(L(d, "zombies"), Center(p));
-                    Push(d, PadOf(p), Stick.RX, Stick.RY, z == null ? Vector2.Zero : Center(z) - Center(p));
+                    d.Push(PadOf(p), Stick.RX, Stick.RY, z == null ? Vector2.Zero : Center(z) - Center(p));
                     d.Axis(PadOf(p), Stick.RT, (short)(z == null ? 0 : 32767));
                     Vector2 walk = pickup == null ? Vector2.Zero : Center(pickup) - Center(p);
                     if (pickup == null && z != null && Vector2.Distance(Center(z), Center(p)) < 150)
@@ -82,7 +73,7 @@ namespace Zombie_Hunters.Tests
                         Vector2 away = Center(p) - Center(z);
                         walk = new Vector2(-away.Y, away.X) * (PadOf(p) % 2 == 0 ? 1 : -1) + away * (away.Length() < 350 ? 1 : -0.2f);
                     }
-                    Push(d, PadOf(p), Stick.LX, Stick.LY, walk);
+                    d.Push(PadOf(p), Stick.LX, Stick.LY, walk);
                 }
                 d.Frames(1);
                 if (step != null)
@@ -91,7 +82,7 @@ namespace Zombie_Hunters.Tests
             foreach (object p in L(d, "prevPlayers"))
             {
                 d.Axis(PadOf(p), Stick.RT, 0);
-                Push(d, PadOf(p), Stick.LX, Stick.LY, Vector2.Zero);
+                d.Push(PadOf(p), Stick.LX, Stick.LY, Vector2.Zero);
             }
             d.Frames(2);
             Assert.True(done(), "timed out waiting for " + what + ": " + State(d));
