@@ -583,9 +583,10 @@ namespace Zombie_Hunters
                                     }
                                     // Stepping i back keeps the loop on the next player after the
                                     // removal. Clamping to 0 keeps players[i] valid for the
-                                    // last-survivor block below.
+                                    // last-survivor block below; removedFirst undoes it after.
                                     players.Remove(players[i]);
                                     i--;
+                                    bool removedFirst = i < 0;
                                     if (i < 0)
                                         i = 0;
                                     //THIS ALL ONLY HAPPENS IF THERE IS ONE PERSON LEFT
@@ -790,6 +791,8 @@ namespace Zombie_Hunters
                                         }
                                     }
 
+                                    if (removedFirst)
+                                        i--;
                                 }
                             }
                             // Pickups are only handled outside survival mode. Each one is shifted

@@ -170,8 +170,8 @@ namespace Zombie_Hunters{
 				stats[8] = 0;
 				stats[9] = 0;
 				rect = new Rectangle(rect.X, rect.Y, 275, rect.Height);
-				x1 += 20;
-				x2 += 20;
+				x1 = 298;
+				x2 = 913;
 			}
 			font = f;
 			healthbar = texs[17];
@@ -747,10 +747,12 @@ namespace Zombie_Hunters{
 							strings[amount] = "Back";
 							costs[amount] = 0;
 						} else if (indexStrings == 7) {
-							// Back on the main menu shrinks the panel by 5. From then on waveOver
-							// keeps shrinking it 5 per call until it reaches 100 and closes the
-							// menu.
+							// Back on the main menu shrinks the panel by 5 (bottom-row panels also
+							// move down 5). From then on waveOver keeps shrinking it 5 per call
+							// until it reaches 100 and closes the menu.
 							rect.Height -= 5;
+							if (index == PlayerIndex.Three || index == PlayerIndex.Four)
+								rect.Y += 5;
 						}
 						indexStrings = 0;
 					} else if (menuName.Equals("newtechs")) {
@@ -1694,7 +1696,7 @@ namespace Zombie_Hunters{
                                     spriteBatch.DrawString(font, strings[a] + "  " + costs[a], new Vector2(665, a * 15 + 520), Color.Yellow);
                             } else {
                                 if (menuName.Equals("main") || costs[a] == 0)
-                                    spriteBatch.DrawString(font, strings[a], new Vector2(665, a * 15 + 545), Color.White);
+                                    spriteBatch.DrawString(font, strings[a], new Vector2(665, a * 15 + 520), Color.White);
                                 else
                                     spriteBatch.DrawString(font, strings[a] + "  " + costs[a], new Vector2(665, a * 15 + 520), Color.White);
                             }

@@ -90,32 +90,37 @@ namespace Zombie_Hunters.Tests
             }
         }
 
-        [Fact]
-        public void TwoPlayersOnPadsTwoAndThreeBothDieAndBothScoresEnterTheTable()
+        /// <summary>The game-over list is sorted by pad whichever of the two dies first; (1, 2) has pad Two die before One.</summary>
+        [Theory]
+        [InlineData(2, 3)]
+        [InlineData(1, 2)]
+        public void TwoPlayersBothDieAndBothScoresEnterTheTable(int first, int second)
         {
             using (GameDriver d = Game(3))
             {
-                StartStory(d, new[] { 2, 3 }, 2, 3);
+                string[] order = { ((PlayerIndex)(first - 1)).ToString(), ((PlayerIndex)(second - 1)).ToString() };
+                StartStory(d, new[] { first, second }, first, second);
                 ClearWaveOne(d);
-                Assert.Equal(new[] { "Two", "Three" }, Pads(d.Get<List<Player>>("prevPlayers")));
-                // Pad Three, second in prevPlayers, buys Max Health (+30 to its score).
-                d.Press(3, Pad.X);
+                Assert.Equal(order, Pads(d.Get<List<Player>>("prevPlayers")));
+                // The first pad buys Max Health (+30 to its score and one more health).
+                d.Press(first, Pad.X);
                 d.Frames(30);
                 for (int i = 0; i < 3; i++)
-                    d.Press(3, Pad.Down);
-                d.Press(3, Pad.A);
-                d.Press(3, Pad.A);
-                d.Press(3, Pad.B);
-                d.Press(3, Pad.B);
+                    d.Press(first, Pad.Down);
+                d.Press(first, Pad.A);
+                d.Press(first, Pad.A);
+                d.Press(first, Pad.B);
+                d.Press(first, Pad.B);
                 d.Frames(30);
-                Player p2 = Players(d)[0], p3 = Players(d)[1];
+                Player p1 = Players(d)[0], p2 = Players(d)[1];
+                Assert.Equal(130, p1.getStats[9]);
                 Assert.Equal(100, p2.getStats[9]);
-                Assert.Equal(130, p3.getStats[9]);
+                p2.getStats[0] = 1;                          // so the second pad dies first
 
-                d.Press(2, Pad.Back);
+                d.Press(first, Pad.Back);
                 Assert.True(d.Get<bool>("waveGoing"));
                 d.Until(() => d.Get<bool>("showScore"), 25, "the game-over screen");
-                Assert.Equal(new[] { "Two", "Three" }, Pads(d.Get<List<Player>>("tempPlay")));
+                Assert.Equal(order, Pads(d.Get<List<Player>>("tempPlay")));
                 AssertSaved(d, 130, 100, 0, 0, 0);
             }
         }
