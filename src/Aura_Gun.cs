@@ -77,11 +77,12 @@ namespace Zombie_Hunters {
         public override void list(List<Zombie> zombies, List<Money> moneys) {
             if (level == 2) {
                 for (int j = 0; j < bulletList.Count; j++) {
+                    int count = bulletList.Count;
                     for (int i = 0; i < zombies.Count; i++) {
                         if (zombies[i] != null && Vector2.Distance(bulletList[j].Center, zombies[i].Center) < 20) {
                             zombies[i].CurrentHealth -= 2;
-                            // Both lists drop index j together; the check at the bottom leaves the
-                            // inner loop if j is now past the end.
+                            // Both lists drop index j together; the check at the bottom then leaves
+                            // the inner loop and steps j back to the next bullet.
                             bulletList.RemoveAt(j);
                             rotationList.RemoveAt(j);
                             soundBank.PlayCue("hit");
@@ -97,8 +98,10 @@ namespace Zombie_Hunters {
                             i--;
                             moneyGained += 15;
                         }
-                        if (j >= bulletList.Count)
+                        if (bulletList.Count < count) {
+                            j--;
                             break;
+                        }
                     }
                 }
             } else

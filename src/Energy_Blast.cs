@@ -108,15 +108,15 @@ namespace Zombie_Hunters
             for (int i = 0; i < bulletList.Count; i++)
             {
 
-
+                int count = bulletList.Count;
                 for (int j = 0; j < zombies.Count; j++)
                 {
                     if (zombies[j] != null && Vector2.Distance(bulletList[i].Center, zombies[j].Center) < 20)
                     {
                         zombies[j].CurrentHealth-=2;
                         // Removes the bullet at the same index from both lists so they stay
-                        // aligned. The loop then keeps checking later zombies with whatever bullet
-                        // now holds index i.
+                        // aligned. Whatever bullet now holds index i is checked from the first
+                        // zombie, after the check at the bottom.
                         bulletList.RemoveAt(i);
                         rotationList.RemoveAt(i);
                         soundBank.PlayCue("hit");
@@ -136,9 +136,9 @@ namespace Zombie_Hunters
 
                     }
 
-                    // Stop scanning zombies once the last bullet has been removed, because
-                    // bulletList[i] would be out of range.
-                    if (!(i < bulletList.Count)) break;
+                    // Stop scanning zombies once bullet i has been removed, and step i back so
+                    // the bullet that slid into slot i is checked next.
+                    if (bulletList.Count < count) { i--; break; }
 
                 }
 

@@ -77,11 +77,12 @@ namespace Zombie_Hunters {
         /// </summary>
         public override void list(List<Zombie> zombies, List<Money> moneys) {
             for (int j = 0; j < bulletList.Count; j++) {
+                int count = bulletList.Count;
                 for (int i = 0; i < zombies.Count; i++) {
                     if (zombies[i] != null && Vector2.Distance(bulletList[j].Center, zombies[i].Center) < 20) {
                         zombies[i].CurrentHealth -= 3;
                         // Removing index j from both lists keeps them aligned; the check at the
-                        // bottom leaves the inner loop once j is past the end.
+                        // bottom then leaves the inner loop and steps j back to the next bullet.
                         bulletList.RemoveAt(j);
                         rotationList.RemoveAt(j);
                         soundBank.PlayCue("hit");
@@ -97,8 +98,10 @@ namespace Zombie_Hunters {
                         i--;
                         moneyGained += 15;
                     }
-                    if (j >= bulletList.Count)
+                    if (bulletList.Count < count) {
+                        j--;
                         break;
+                    }
                 }
             }
             zoms = zombies;

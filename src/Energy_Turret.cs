@@ -62,11 +62,12 @@ namespace Zombie_Hunters
                     if (zombies[j] != null && Vector2.Distance(bulletList[i].Center, zombies[j].Center) < 20)
                     {
                         zombies[j].CurrentHealth -= 2;//make the zombie take damage
-                        // Removing at i shifts later bullets down, so the next bullet at index i
-                        // is not checked this frame.
+                        // Removing at i shifts later bullets down, so i is stepped back for the
+                        // next bullet, now at index i, to be checked this frame.
                         bulletList.RemoveAt(i);//remove the bullet that hit the zombie
                         rotationList.RemoveAt(i);//remove the rotation that cooresponds to that bullet
                         soundBank.PlayCue("hit");//play the sound for the bullet hitting the zombie
+                        i--;
                         break;
                     }
                     if (zombies[j].CurrentHealth < 1)//if the zombie dies

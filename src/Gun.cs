@@ -186,6 +186,7 @@ namespace Zombie_Hunters
         {
             for (int i = 0; i < bulletList.Count; i++)
             {
+                int count = bulletList.Count;
                 for (int j = 0; j < zombies.Count; j++)
                 {
                     if (zombies[j] != null && Vector2.Distance(bulletList[i].Center, zombies[j].Center) < 20)
@@ -193,7 +194,7 @@ namespace Zombie_Hunters
                         zombies[j].CurrentHealth -= bulletList[i].Damage;
 
                         // The bullet leaves both parallel lists at once, so index i now points at
-                        // the next bullet for the remaining zombies.
+                        // the next bullet.
                         bulletList.RemoveAt(i);
                         rotationList.RemoveAt(i);
 
@@ -216,10 +217,13 @@ namespace Zombie_Hunters
                         moneyGained += 15;
                     }
 
-                    // When the last bullet was removed, i runs past the end, and this stops the
-                    // inner loop before bulletList[i] is indexed.
-                    if (i >= bulletList.Count)
+                    // Once bullet i is removed this stops the inner loop, and i is stepped back
+                    // so the bullet that slid into slot i is checked against every zombie.
+                    if (bulletList.Count < count)
+                    {
+                        i--;
                         break;
+                    }
                 }
             }
 

@@ -95,12 +95,13 @@ namespace Zombie_Hunters {
         public override void list(List<Zombie> zombies, List<Money> moneys) {
             if (level == 2) {
                 for (int j = 0; j < bulletList.Count; j++) {
+                    int count = bulletList.Count;
                     for (int i = 0; i < zombies.Count; i++) {
                         if (zombies[i] != null && Vector2.Distance(bulletList[j].Center, zombies[i].Center) < 20) {
                             zombies[i].CurrentHealth -= 2;
                             bulletList.RemoveAt(j);
                             // Removing at j keeps bulletList and rotationList aligned; the check
-                            // below stops the inner loop once j runs past the end.
+                            // below then stops the inner loop and steps j back to the next bullet.
                             rotationList.RemoveAt(j);
                             soundBank.PlayCue("hit");
                         }
@@ -115,8 +116,10 @@ namespace Zombie_Hunters {
                             i--;
                             moneyGained += 30;
                         }
-                        if (j >= bulletList.Count)
+                        if (bulletList.Count < count) {
+                            j--;
                             break;
+                        }
                     }
                 }
             } else

@@ -193,13 +193,15 @@ namespace Zombie_Hunters
                     for (int j = 0; j < zombies.Count; j++)
                     {
                         // The hit radius reuses TankCaughtDistance (20 units). The break stops the
-                        // zombie scan for a bullet that has just been removed.
+                        // zombie scan for a bullet that has just been removed, and stepping i back
+                        // lets the bullet that slid into slot i be scanned next.
                         if (zombies[j] != null && Vector2.Distance(bulletList[i].Center, zombies[j].Center) < TankCaughtDistance)
                         {
                             zombies[j].CurrentHealth-=2;
                             bulletList.RemoveAt(i);
                             rotationList.RemoveAt(i);
                             soundBank.PlayCue("hit");
+                            i--;
                             break;
                         }
                         // Like the loop above, this assumes no null entries in the zombie list.

@@ -76,17 +76,19 @@ namespace Zombie_Hunters {
         }
 
         /// <summary>
-        /// The bullets appended on a hit are also scanned in this same loop, so a split bullet can
-        /// hit and split again.
+        /// The bullets appended on a hit start at the far edge of the zombie that was hit and are
+        /// scanned from the next frame, so a split bullet can hit another zombie and split again.
         /// </summary>
         public override void list(List<Zombie> zombies, List<Money> moneys) {
-            for (int j = 0; j < bulletList.Count; j++) {
+            int fired = bulletList.Count;
+            for (int j = 0; j < fired; j++) {
+                int count = bulletList.Count;
                 for (int i = 0; i < zombies.Count; i++) {
                     if (zombies[i] != null && Vector2.Distance(bulletList[j].Center, zombies[i].Center) < 20) {
-                        // Rotation and center are read before RemoveAt, since index j is about to
-                        // go away.
+                        // Rotation is read before RemoveAt, since index j is about to go away. The
+                        // fragments start 20 past the zombie's center along the bullet's path.
                         float r = rotationList[j];
-                        Vector2 c = bulletList[j].Center;
+                        Vector2 c = zombies[i].Center + 20 * new Vector2((float)Math.Sin(r), -(float)Math.Cos(r));
                         if (level == 1) {
                             zombies[i].CurrentHealth -= 1;
                             soundBank.PlayCue("hit");
@@ -122,8 +124,11 @@ namespace Zombie_Hunters {
                         i--;
                         moneyGained += 15;
                     }
-                    if (j >= bulletList.Count)
+                    if (bulletList.Count != count) {
+                        j--;
+                        fired--;
                         break;
+                    }
                 }
             }
             zoms = zombies;

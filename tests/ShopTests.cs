@@ -293,6 +293,44 @@ namespace Zombie_Hunters.Tests
         }
 
         [Fact]
+        public void AnUltaShotHitTakesOneHealthAndItsTwoFragmentsFlyOn()
+        {
+            using (GameDriver d = Story(0))
+            {
+                ClearFirstWave(d, 100);
+                object p = Player(d, 0);
+                IList gun = F<IList>(p, "gun");
+                Open(d, 1);
+                Enter(d, 1, 0);
+                Enter(d, 1, 6);                              // Ulta Shot
+                d.Press(1, Pad.B);
+                d.Press(1, Pad.B);
+                d.Until(() => Height(p) == 100, 2, "the panel to close");
+                d.Press(1, Pad.RB);
+                Assert.Equal("Zombie_Hunters.Ulta_Shot", gun[1].GetType().ToString());
+                IList bullets = F<IList>(gun[1], "bulletList");
+                d.Press(1, Pad.Back);
+
+                // One shot at the nearest zombie once it is within 250; each wave-2 zombie has 2 health.
+                IList zombies = d.Get<IList>("zombies");
+                Func<object> nearest = () => zombies.Cast<object>().OrderBy(z => Vector2.Distance(Center(p), Center(z))).FirstOrDefault();
+                d.Until(() => nearest() != null && Vector2.Distance(Center(p), Center(nearest())) < 250, 20, "a zombie in range");
+                d.Push(1, Stick.RX, Stick.RY, Center(nearest()) - Center(p));
+                d.Frames(1);                                 // the aim turns a frame before the trigger is read
+                d.Axis(1, Stick.RT, 32767);
+                d.Until(() => bullets.Count == 1, 1, "the shot");
+                d.Axis(1, Stick.RT, 0);
+                object[] before = zombies.Cast<object>().ToArray();
+                int[] health = before.Select(z => F<int>(z, "Health")).ToArray();
+                d.Until(() => bullets.Count != 1, 2, "the hit");
+                Assert.Equal(2, bullets.Count);
+                int hit = Enumerable.Range(0, before.Length).Single(i => F<int>(before[i], "Health") != health[i]);
+                Assert.Equal(health[hit] - 1, F<int>(before[hit], "Health"));
+                Assert.Contains(before[hit], zombies.Cast<object>());
+            }
+        }
+
+        [Fact]
         public void TurretsArePlacedOneOfEachShootZombiesAndGoWhenSpent()
         {
             using (GameDriver d = Story(0))
