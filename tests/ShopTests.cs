@@ -228,7 +228,7 @@ namespace Zombie_Hunters.Tests
                 for (int f = 0; f < 60 * 60 && !near(); f++)
                 {
                     object z = d.Get<int>("numSpawned") > 0 ? null
-                        : zombies.Cast<object>().OrderBy(o => Vector2.Distance(Center(p), Center(o))).FirstOrDefault();
+                        : StoryTests.Nearest(zombies, Center(p));
                     d.Push(1, Stick.LX, Stick.LY, z == null ? Vector2.Zero : Center(z) - Center(p));
                     d.Frames(1);
                 }
@@ -313,7 +313,7 @@ namespace Zombie_Hunters.Tests
 
                 // One shot at the nearest zombie once it is within 250; each wave-2 zombie has 2 health.
                 IList zombies = d.Get<IList>("zombies");
-                Func<object> nearest = () => zombies.Cast<object>().OrderBy(z => Vector2.Distance(Center(p), Center(z))).FirstOrDefault();
+                Func<object> nearest = () => StoryTests.Nearest(zombies, Center(p));
                 d.Until(() => nearest() != null && Vector2.Distance(Center(p), Center(nearest())) < 250, 20, "a zombie in range");
                 d.Push(1, Stick.RX, Stick.RY, Center(nearest()) - Center(p));
                 d.Frames(1);                                 // the aim turns a frame before the trigger is read

@@ -41,7 +41,7 @@ namespace Zombie_Hunters.Tests
 
         static string Song() { return MediaPlayer.Queue.ActiveSong.Name; }
 
-        static object Nearest(IList sprites, Vector2 from)
+        internal static object Nearest(IList sprites, Vector2 from)
         {
             object best = null;
             foreach (object s in sprites)
