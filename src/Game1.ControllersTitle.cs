@@ -162,7 +162,7 @@ namespace Zombie_Hunters
                     }
                     else if (titleSelection.Equals("High-Scores"))
                     {
-                        // The story table opens first, matching survivlHighscores being false. Its
+                        // The story table opens first, matching survivalHighscores being false. Its
                         // scores are read each time the screen is entered.
                         titleSelection = "Play";
                         highscores = true;
@@ -597,7 +597,7 @@ namespace Zombie_Hunters
                     // into scoresSurvival. Going back rereads TestContainer/MyFile.txt into
                     // scores. The file is read on every flip, so scores saved since the last flip
                     // appear.
-                    if (survivlHighscores == false)
+                    if (survivalHighscores == false)
                     {
                         titleTex = Content.Load<Texture2D>("highscoressurvival");
                         if (saveDevice.IsReady)
@@ -634,7 +634,7 @@ namespace Zombie_Hunters
                             }
                         }
                     }
-                    else if (survivlHighscores == true)
+                    else if (survivalHighscores == true)
                     {
                         titleTex = Content.Load<Texture2D>("highscores");
                         if (saveDevice.IsReady)
@@ -671,7 +671,7 @@ namespace Zombie_Hunters
 
                     // The flag is toggled only after the load, so the branches above test the page
                     // being left, not the page being shown.
-                    survivlHighscores = !survivlHighscores;
+                    survivalHighscores = !survivalHighscores;
                 }
             }
             else if ((pad1.IsButtonDown(Buttons.LeftThumbstickLeft) && previouspad1.IsButtonUp(Buttons.LeftThumbstickLeft) || pad1.IsButtonDown(Buttons.DPadLeft) && previouspad1.IsButtonUp(Buttons.DPadLeft)))
@@ -727,7 +727,7 @@ namespace Zombie_Hunters
                     soundBank.PlayCue("move");
                     // Same two-page flip as the right direction; with only two pages, either
                     // direction reaches the other one.
-                    if (survivlHighscores == false)
+                    if (survivalHighscores == false)
                     {
                         titleTex = Content.Load<Texture2D>("highscoressurvival");
                         if (saveDevice.IsReady)
@@ -759,7 +759,7 @@ namespace Zombie_Hunters
                             }
                         }
                     }
-                    else if (survivlHighscores == true)
+                    else if (survivalHighscores == true)
                     {
                         titleTex = Content.Load<Texture2D>("highscores");
                         if (saveDevice.IsReady)
@@ -791,7 +791,7 @@ namespace Zombie_Hunters
                         }
                     }
 
-                    survivlHighscores = !survivlHighscores;
+                    survivalHighscores = !survivalHighscores;
                 }
             }
             else if (pad1.IsButtonDown(Buttons.B) && previouspad1.IsButtonUp(Buttons.B))
@@ -801,7 +801,7 @@ namespace Zombie_Hunters
                 if (highscores)
                 {
                     highscores = false;
-                    survivlHighscores = false;
+                    survivalHighscores = false;
                     titleSelection = "Play";
                     titleTex = Content.Load<Texture2D>("title1");
                     soundBank.PlayCue("hit");
@@ -1517,7 +1517,7 @@ namespace Zombie_Hunters
                     soundBank.PlayCue("move");
                     // The flip reads the survival file into scoresSurvival or the story file into
                     // scores, and is toggled afterwards as for pad one.
-                    if (survivlHighscores == false)
+                    if (survivalHighscores == false)
                     {
                         titleTex = Content.Load<Texture2D>("highscoressurvival");
                         if (saveDevice.IsReady)
@@ -1549,7 +1549,7 @@ namespace Zombie_Hunters
                             }
                         }
                     }
-                    else if (survivlHighscores == true)
+                    else if (survivalHighscores == true)
                     {
                         titleTex = Content.Load<Texture2D>("highscores");
                         if (saveDevice.IsReady)
@@ -1581,7 +1581,7 @@ namespace Zombie_Hunters
                         }
                     }
 
-                    survivlHighscores = !survivlHighscores;
+                    survivalHighscores = !survivalHighscores;
                 }
             }
             else if ((pad2.IsButtonDown(Buttons.LeftThumbstickLeft) && previouspad2.IsButtonUp(Buttons.LeftThumbstickLeft) || pad2.IsButtonDown(Buttons.DPadLeft) && previouspad2.IsButtonUp(Buttons.DPadLeft)))
@@ -1634,7 +1634,7 @@ namespace Zombie_Hunters
                 else if (highscores == true)
                 {
                     soundBank.PlayCue("move");
-                    if (survivlHighscores == false)
+                    if (survivalHighscores == false)
                     {
                         titleTex = Content.Load<Texture2D>("highscoressurvival");
                         if (saveDevice.IsReady)
@@ -1666,7 +1666,7 @@ namespace Zombie_Hunters
                             }
                         }
                     }
-                    else if (survivlHighscores == true)
+                    else if (survivalHighscores == true)
                     {
                         titleTex = Content.Load<Texture2D>("highscores");
                         if (saveDevice.IsReady)
@@ -1698,7 +1698,7 @@ namespace Zombie_Hunters
                         }
                     }
 
-                    survivlHighscores = !survivlHighscores;
+                    survivalHighscores = !survivalHighscores;
                 }
             }
             else if (pad2.IsButtonDown(Buttons.B) && previouspad2.IsButtonUp(Buttons.B))
@@ -1706,7 +1706,7 @@ namespace Zombie_Hunters
                 if (highscores)
                 {
                     highscores = false;
-                    survivlHighscores = false;
+                    survivalHighscores = false;
                     titleSelection = "Play";
                     titleTex = Content.Load<Texture2D>("title1");
                     soundBank.PlayCue("hit");
@@ -2380,7 +2380,7 @@ namespace Zombie_Hunters
                     soundBank.PlayCue("move");
                     // Same two-page flip as the other pads, reading the file for the page being
                     // opened.
-                    if (survivlHighscores == false)
+                    if (survivalHighscores == false)
                     {
                         titleTex = Content.Load<Texture2D>("highscoressurvival");
                         if (saveDevice.IsReady)
@@ -2412,7 +2412,7 @@ namespace Zombie_Hunters
                             }
                         }
                     }
-                    else if (survivlHighscores == true)
+                    else if (survivalHighscores == true)
                     {
                         titleTex = Content.Load<Texture2D>("highscores");
                         if (saveDevice.IsReady)
@@ -2444,7 +2444,7 @@ namespace Zombie_Hunters
                         }
                     }
 
-                    survivlHighscores = !survivlHighscores;
+                    survivalHighscores = !survivalHighscores;
                 }
             }
             else if ((pad3.IsButtonDown(Buttons.LeftThumbstickLeft) && previouspad3.IsButtonUp(Buttons.LeftThumbstickLeft) || pad3.IsButtonDown(Buttons.DPadLeft) && previouspad3.IsButtonUp(Buttons.DPadLeft)))
@@ -2497,7 +2497,7 @@ namespace Zombie_Hunters
                 else if (highscores == true)
                 {
                     soundBank.PlayCue("move");
-                    if (survivlHighscores == false)
+                    if (survivalHighscores == false)
                     {
                         titleTex = Content.Load<Texture2D>("highscoressurvival");
                         if (saveDevice.IsReady)
@@ -2529,7 +2529,7 @@ namespace Zombie_Hunters
                             }
                         }
                     }
-                    else if (survivlHighscores == true)
+                    else if (survivalHighscores == true)
                     {
                         titleTex = Content.Load<Texture2D>("highscores");
                         if (saveDevice.IsReady)
@@ -2561,7 +2561,7 @@ namespace Zombie_Hunters
                         }
                     }
 
-                    survivlHighscores = !survivlHighscores;
+                    survivalHighscores = !survivalHighscores;
                 }
             }
             else if (pad3.IsButtonDown(Buttons.B) && previouspad3.IsButtonUp(Buttons.B))
@@ -2569,7 +2569,7 @@ namespace Zombie_Hunters
                 if (highscores)
                 {
                     highscores = false;
-                    survivlHighscores = false;
+                    survivalHighscores = false;
                     titleSelection = "Play";
                     titleTex = Content.Load<Texture2D>("title1");
                     soundBank.PlayCue("hit");
@@ -3237,7 +3237,7 @@ namespace Zombie_Hunters
                 {
                     soundBank.PlayCue("move");
                     // Same two-page flip as the other pads, toggled after the load.
-                    if (survivlHighscores == false)
+                    if (survivalHighscores == false)
                     {
                         titleTex = Content.Load<Texture2D>("highscoressurvival");
                         if (saveDevice.IsReady)
@@ -3269,7 +3269,7 @@ namespace Zombie_Hunters
                             }
                         }
                     }
-                    else if (survivlHighscores == true)
+                    else if (survivalHighscores == true)
                     {
                         titleTex = Content.Load<Texture2D>("highscores");
                         if (saveDevice.IsReady)
@@ -3301,7 +3301,7 @@ namespace Zombie_Hunters
                         }
                     }
 
-                    survivlHighscores = !survivlHighscores;
+                    survivalHighscores = !survivalHighscores;
                 }
             }
             else if ((pad4.IsButtonDown(Buttons.LeftThumbstickLeft) && previouspad4.IsButtonUp(Buttons.LeftThumbstickLeft) || pad4.IsButtonDown(Buttons.DPadLeft) && previouspad4.IsButtonUp(Buttons.DPadLeft)))
@@ -3354,7 +3354,7 @@ namespace Zombie_Hunters
                 else if (highscores == true)
                 {
                     soundBank.PlayCue("move");
-                    if (survivlHighscores == false)
+                    if (survivalHighscores == false)
                     {
                         titleTex = Content.Load<Texture2D>("highscoressurvival");
                         if (saveDevice.IsReady)
@@ -3386,7 +3386,7 @@ namespace Zombie_Hunters
                             }
                         }
                     }
-                    else if (survivlHighscores == true)
+                    else if (survivalHighscores == true)
                     {
                         titleTex = Content.Load<Texture2D>("highscores");
                         if (saveDevice.IsReady)
@@ -3418,7 +3418,7 @@ namespace Zombie_Hunters
                         }
                     }
 
-                    survivlHighscores = !survivlHighscores;
+                    survivalHighscores = !survivalHighscores;
                 }
             }
             else if (pad4.IsButtonDown(Buttons.B) && previouspad4.IsButtonUp(Buttons.B))
@@ -3426,7 +3426,7 @@ namespace Zombie_Hunters
                 if (highscores)
                 {
                     highscores = false;
-                    survivlHighscores = false;
+                    survivalHighscores = false;
                     titleSelection = "Play";
                     titleTex = Content.Load<Texture2D>("title1");
                     soundBank.PlayCue("hit");

@@ -284,7 +284,7 @@ namespace Zombie_Hunters
             //HIGHSCORES
             if (highscores)
             {
-                if (survivlHighscores)
+                if (survivalHighscores)
                 {
                     // Rows are 90 pixels apart, so five entries run from y 250 to y 610.
                     for (int i = 0; i < scoresSurvival.Length; i++)

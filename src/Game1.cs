@@ -116,7 +116,7 @@ namespace Zombie_Hunters
         //BOOL FOR TRAINING TECH
         Boolean techisUsed = false;
 
-        Boolean survivlHighscores = false;
+        Boolean survivalHighscores = false;
 
         // FONTS
         SpriteFont font;

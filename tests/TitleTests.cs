@@ -134,7 +134,7 @@ namespace Zombie_Hunters.Tests
                 WriteScores(driver, "TestContainer", "MyFile.txt", 5000, 4000, 3000, 2000, 1000);
                 driver.Press(1, Pad.Right);
                 Assert.Equal("highscoressurvival", Title(driver));
-                Assert.True(driver.Get<bool>("survivlHighscores"));
+                Assert.True(driver.Get<bool>("survivalHighscores"));
                 Assert.Equal(new[] { 900, 700, 500, 300, 100 }, driver.Get<int[]>("scoresSurvival"));
                 driver.Press(1, Pad.Left);
                 Assert.Equal("highscores", Title(driver));

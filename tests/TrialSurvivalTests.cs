@@ -136,7 +136,7 @@ namespace Zombie_Hunters.Tests
                     driver.Press(1, Pad.Down);
                 driver.Press(1, Pad.A);
                 driver.Press(1, Pad.Right);
-                Assert.True(driver.Get<bool>("survivlHighscores"));
+                Assert.True(driver.Get<bool>("survivalHighscores"));
                 Assert.Equal(score, driver.Get<int[]>("scoresSurvival")[0]);
             }
         }
