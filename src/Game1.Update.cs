@@ -80,16 +80,16 @@ namespace Zombie_Hunters
                                             int rnd = rndGen.Next(0, 3);
                                             if (rnd == 1 && waveNum > 7)
                                                 zombies.Add(new FastZombie(allTextures[39],
-                                                    allTextures[1], allTextures[2], new Vector2(1500 - mapPosition.X - 200,
-                                                    1500 - mapPosition.Y - 200), waveNum));
+                                                    allTextures[1], allTextures[2], new Vector2(mapFullWidth - mapPosition.X - 200,
+                                                    mapFullHeight - mapPosition.Y - 200), waveNum));
                                             else if (rnd == 2 && waveNum > 3)
                                                 zombies.Add(new SlowZombie(allTextures[40],
-                                                    allTextures[41], allTextures[42], new Vector2(1500 - mapPosition.X - 200,
-                                                    1500 - mapPosition.Y - 200), waveNum));
+                                                    allTextures[41], allTextures[42], new Vector2(mapFullWidth - mapPosition.X - 200,
+                                                    mapFullHeight - mapPosition.Y - 200), waveNum));
                                             else
                                                 zombies.Add(new Zombie(allTextures[14],
-                                                    allTextures[1], allTextures[2], new Vector2(1500 - mapPosition.X - 200,
-                                                    1500 - mapPosition.Y - 200), waveNum));
+                                                    allTextures[1], allTextures[2], new Vector2(mapFullWidth - mapPosition.X - 200,
+                                                    mapFullHeight - mapPosition.Y - 200), waveNum));
                                             // The four spawns use the four corners of the
                                             // 1500x1500 map, each inset 200. Subtracting
                                             // mapPosition turns a map coordinate into a screen
@@ -97,15 +97,15 @@ namespace Zombie_Hunters
                                             rnd = rndGen.Next(0, 3);
                                             if (rnd == 1 && waveNum > 7)
                                                 zombies.Add(new FastZombie(allTextures[39],
-                                                    allTextures[1], allTextures[2], new Vector2(1500 - mapPosition.X - 200,
+                                                    allTextures[1], allTextures[2], new Vector2(mapFullWidth - mapPosition.X - 200,
                                                     200 - mapPosition.Y), waveNum));
                                             else if (rnd == 2 && waveNum > 3)
                                                 zombies.Add(new SlowZombie(allTextures[40],
-                                                    allTextures[41], allTextures[42], new Vector2(1500 - mapPosition.X - 200,
+                                                    allTextures[41], allTextures[42], new Vector2(mapFullWidth - mapPosition.X - 200,
                                                     200 - mapPosition.Y), waveNum));
                                             else
                                                 zombies.Add(new Zombie(allTextures[14],
-                                                    allTextures[1], allTextures[2], new Vector2(1500 - mapPosition.X - 200,
+                                                    allTextures[1], allTextures[2], new Vector2(mapFullWidth - mapPosition.X - 200,
                                                     200 - mapPosition.Y), waveNum));
                                             rnd = rndGen.Next(0, 3);
                                             if (rnd == 1 && waveNum > 7)
@@ -124,15 +124,15 @@ namespace Zombie_Hunters
                                             if (rnd == 1 && waveNum > 7)
                                                 zombies.Add(new FastZombie(allTextures[39],
                                                     allTextures[1], allTextures[2], new Vector2(200 - mapPosition.X,
-                                                    1500 - mapPosition.Y - 200), waveNum));
+                                                    mapFullHeight - mapPosition.Y - 200), waveNum));
                                             else if (rnd == 2 && waveNum > 3)
                                                 zombies.Add(new SlowZombie(allTextures[40],
                                                     allTextures[41], allTextures[42], new Vector2(200 - mapPosition.X,
-                                                    1500 - mapPosition.Y - 200), waveNum));
+                                                    mapFullHeight - mapPosition.Y - 200), waveNum));
                                             else
                                                 zombies.Add(new Zombie(allTextures[14],
                                                     allTextures[1], allTextures[2], new Vector2(200 - mapPosition.X,
-                                                    1500 - mapPosition.Y - 200), waveNum));
+                                                    mapFullHeight - mapPosition.Y - 200), waveNum));
                                             // numSpawned can go negative here. For example, 6
                                             // leaves 2, and the next batch leaves -2. Spawning
                                             // stops because the check is > 0, not == 0.
@@ -145,22 +145,22 @@ namespace Zombie_Hunters
                                             // zombie list is empty.
                                             numSpawned = 0;
                                             zombies.Add(new Boss1(allTextures[61],
-                                                allTextures[1], allTextures[2], new Vector2(1500 - mapPosition.X - 200,
-                                                1500 - mapPosition.Y - 200), audioEngine, waveBank, soundBank, allTextures[7], allTextures[14], waveNum));
+                                                allTextures[1], allTextures[2], new Vector2(mapFullWidth - mapPosition.X - 200,
+                                                mapFullHeight - mapPosition.Y - 200), audioEngine, waveBank, soundBank, allTextures[7], allTextures[14], waveNum));
                                         }
                                         else if (waveNum == 10)
                                         {
                                             numSpawned = 0;
                                             zombies.Add(new Boss2(allTextures[64],
-                                                allTextures[1], allTextures[2], new Vector2(1500 - mapPosition.X - 200,
-                                                1500 - mapPosition.Y - 200), audioEngine, waveBank, soundBank, allTextures[7], allTextures[40], waveNum));
+                                                allTextures[1], allTextures[2], new Vector2(mapFullWidth - mapPosition.X - 200,
+                                                mapFullHeight - mapPosition.Y - 200), audioEngine, waveBank, soundBank, allTextures[7], allTextures[40], waveNum));
                                         }
                                         else if (waveNum == 15)
                                         {
                                             numSpawned = 0;
                                             zombies.Add(new Boss3(allTextures[62],
-                                                allTextures[1], allTextures[2], new Vector2(1500 - mapPosition.X - 200,
-                                                1500 - mapPosition.Y - 200), audioEngine, waveBank, soundBank, allTextures[63], allTextures[39], waveNum));
+                                                allTextures[1], allTextures[2], new Vector2(mapFullWidth - mapPosition.X - 200,
+                                                mapFullHeight - mapPosition.Y - 200), audioEngine, waveBank, soundBank, allTextures[63], allTextures[39], waveNum));
                                         }
                                     }
                                 }
@@ -339,14 +339,14 @@ namespace Zombie_Hunters
                                     gravp[i] = new Vector2(gravp[i].X, 0);
                                     players[i].Position += new Vector2(0, players[i].Velocity.Y);
                                 }
-                                if (mapPosition.X + 1000 >= 1500)
+                                if (mapPosition.X + mapWidth >= mapFullWidth)
                                 {
                                     mapPosition = new Vector2(teye.X, mapPosition.Y);
                                     players[i].Position += new Vector2(players[i].Velocity.X, 0);
                                     grav = new Vector2(0, grav.Y);
                                     gravp[i] = new Vector2(0, gravp[i].Y);
                                 }
-                                if (mapPosition.Y + 800 >= 1500)
+                                if (mapPosition.Y + mapHeight >= mapFullHeight)
                                 {
                                     mapPosition = new Vector2(mapPosition.X, teye.Y);
                                     grav = new Vector2(grav.X, 0);
@@ -360,8 +360,8 @@ namespace Zombie_Hunters
                                     // pushed one pixel back inside where they started this step,
                                     // that axis of velocity is stopped, and the map scroll is
                                     // undone.
-                                    if (players[c].Position.X < 45 || players[c].Position.X + 92 > 1000 ||
-                                        players[c].Position.Y < 35 || players[c].Position.Y + 97 > 800)
+                                    if (players[c].Position.X < 45 || players[c].Position.X + 92 > mapWidth ||
+                                        players[c].Position.Y < 35 || players[c].Position.Y + 97 > mapHeight)
                                     {
                                         if (players[c].Position.Y < 35)
                                         {
@@ -372,7 +372,7 @@ namespace Zombie_Hunters
                                             gravp[i] = new Vector2(gravp[i].X, 0);
                                             mapPosition = new Vector2(mapPosition.X, teye.Y);
                                         }
-                                        if (players[c].Position.Y + 97 > 800)
+                                        if (players[c].Position.Y + 97 > mapHeight)
                                         {
                                             players[c].Position = new Vector2(players[c].Position.X,
                                                 playerPosBefore[c].Y - 1);
@@ -381,7 +381,7 @@ namespace Zombie_Hunters
                                             gravp[i] = new Vector2(gravp[i].X, 0);
                                             mapPosition = new Vector2(mapPosition.X, teye.Y);
                                         }
-                                        if (players[c].Position.X + 92 > 1000)
+                                        if (players[c].Position.X + 92 > mapWidth)
                                         {
                                             players[c].Position = new Vector2(playerPosBefore[c].X - 1,
                                                 players[c].Position.Y);
@@ -452,8 +452,8 @@ namespace Zombie_Hunters
                                         {
                                             if (players[i].gList[g].blist[h].Position.X - 45 < -mapPosition.X ||
                                                 players[i].gList[g].blist[h].Position.Y - 25 < -mapPosition.Y ||
-                                                players[i].gList[g].blist[h].Position.X + 65 > 1500 - mapPosition.X ||
-                                                players[i].gList[g].blist[h].Position.Y + 77 > 1500 - mapPosition.Y)
+                                                players[i].gList[g].blist[h].Position.X + 65 > mapFullWidth - mapPosition.X ||
+                                                players[i].gList[g].blist[h].Position.Y + 77 > mapFullHeight - mapPosition.Y)
                                             {
                                                 players[i].gList[g].blist.Remove(players[i].gList[g].blist[h]);
                                                 // rlist runs parallel to blist, so the entry at the
@@ -467,8 +467,8 @@ namespace Zombie_Hunters
                                         {
                                             if (players[i].gList[g].blist[h].Position.X + 75 < -mapPosition.X ||
                                                 players[i].gList[g].blist[h].Position.Y + 95 < -mapPosition.Y ||
-                                                players[i].gList[g].blist[h].Position.X - 55 > 1500 - mapPosition.X ||
-                                                players[i].gList[g].blist[h].Position.Y - 43 > 1500 - mapPosition.Y)
+                                                players[i].gList[g].blist[h].Position.X - 55 > mapFullWidth - mapPosition.X ||
+                                                players[i].gList[g].blist[h].Position.Y - 43 > mapFullHeight - mapPosition.Y)
                                             {
                                                 players[i].gList[g].blist.Remove(players[i].gList[g].blist[h]);
                                                 players[i].gList[g].rlist.Remove(players[i].gList[g].rlist[h]);
@@ -497,8 +497,8 @@ namespace Zombie_Hunters
                                         t.blist[z].Update(gameTime);
                                         if (t.blist[z].Position.X - 45 < -mapPosition.X ||
                                             t.blist[z].Position.Y - 30 < -mapPosition.Y ||
-                                            t.blist[z].Position.X + 65 > 1500 - mapPosition.X ||
-                                            t.blist[z].Position.Y + 77 > 1500 - mapPosition.Y)
+                                            t.blist[z].Position.X + 65 > mapFullWidth - mapPosition.X ||
+                                            t.blist[z].Position.Y + 77 > mapFullHeight - mapPosition.Y)
                                         {
                                             t.blist.Remove(t.blist[z]);
                                             t.rlist.Remove(t.rlist[z]);
@@ -547,8 +547,8 @@ namespace Zombie_Hunters
                                             players[j].turretList[g].getBullets[f].Update(gameTime);
                                             if (players[j].turretList[g].getBullets[f].Position.X - 45 < -mapPosition.X ||
                                                 players[j].turretList[g].getBullets[f].Position.Y - 45 < -mapPosition.Y ||
-                                                players[j].turretList[g].getBullets[f].Position.X + 77 > 1500 - mapPosition.X ||
-                                                players[j].turretList[g].getBullets[f].Position.Y + 77 > 1500 - mapPosition.Y)
+                                                players[j].turretList[g].getBullets[f].Position.X + 77 > mapFullWidth - mapPosition.X ||
+                                                players[j].turretList[g].getBullets[f].Position.Y + 77 > mapFullHeight - mapPosition.Y)
                                             {
                                                 players[j].turretList[g].getBullets.Remove(
                                                     players[j].turretList[g].getBullets[f]);
@@ -713,7 +713,7 @@ namespace Zombie_Hunters
                                             }
                                             mapPosition = new Vector2(mapPosition.X, 0);
                                         }
-                                        if (mapPosition.X + 1000 >= 1500)
+                                        if (mapPosition.X + mapWidth >= mapFullWidth)
                                         {
                                             players[i].Position = new Vector2(1000 -
                                                 (1000 - mapPosition.X), players[i].Position.Y);
@@ -751,7 +751,7 @@ namespace Zombie_Hunters
                                             }
                                             mapPosition = new Vector2(500, mapPosition.Y);
                                         }
-                                        if (mapPosition.Y + 800 >= 1500)
+                                        if (mapPosition.Y + mapHeight >= mapFullHeight)
                                         {
                                             players[i].Position = new Vector2(players[i].Position.X,
                                                 800 - (1000 - mapPosition.Y) - 100);
@@ -848,9 +848,9 @@ namespace Zombie_Hunters
                                     zombies[i].Position += new Vector2(zombies[i].CurrentSpeed, 0);
                                 if (zombies[i].Position.Y - 45 < -mapPosition.Y)
                                     zombies[i].Position += new Vector2(0, zombies[i].CurrentSpeed);
-                                if (zombies[i].Position.X + 77 > 1500 - mapPosition.X)
+                                if (zombies[i].Position.X + 77 > mapFullWidth - mapPosition.X)
                                     zombies[i].Position += new Vector2(-zombies[i].CurrentSpeed, 0);
-                                if (zombies[i].Position.Y + 88 > 1500 - mapPosition.Y)
+                                if (zombies[i].Position.Y + 88 > mapFullHeight - mapPosition.Y)
                                     zombies[i].Position += new Vector2(0, -zombies[i].CurrentSpeed);
                             }
                         }
