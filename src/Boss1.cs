@@ -13,7 +13,7 @@ namespace Zombie_Hunters
     /// </summary>
     class Boss1 : Zombie
     {
-        private AudioEngine audioBank;
+        private AudioEngine audioEngine;
         private WaveBank waveBank;
         private SoundBank soundBank;
 
@@ -43,7 +43,7 @@ namespace Zombie_Hunters
             // value is always 40.
             Health = 1;
 
-            audioBank = audio;
+            audioEngine = audio;
             waveBank = w;
             soundBank = s;
 

@@ -12,7 +12,7 @@ namespace Zombie_Hunters
     /// </summary>
     class Boss2 : Boss1
     {
-        AudioEngine audioBank;
+        AudioEngine audioEngine;
         WaveBank waveBank;
         SoundBank soundBank;
         Texture2D bulletTex, regularTex, shootTex;
@@ -33,7 +33,7 @@ namespace Zombie_Hunters
             MaxTankSpeed = (float)random.NextDouble() + (float)random.NextDouble() + (float)random.NextDouble();
             // Overwritten below; only the later assignment of 100 takes effect.
             Health = 1;
-            audioBank = audio;
+            audioEngine = audio;
             waveBank = w;
             soundBank = s;
 
@@ -171,7 +171,7 @@ namespace Zombie_Hunters
                 {
                     // Set when another zombie lies within 30 units of the next step and is closer
                     // to the target, so this boss yields instead of overlapping it.
-                    bool xd = false;
+                    bool doneCollision = false;
                     for (int i = 0; i < zombies.Count; i++)
                     {
                         if (selfNum != i)
@@ -179,13 +179,13 @@ namespace Zombie_Hunters
                             if (zombies[i] != null && Vector2.Distance(Center + normal * movement, zombies[i].Center) < 30)
                             {
                                 if (Vector2.Distance(zombies[i].Position, p[specPlayer].Position) < targetToPlayer)
-                                    xd = true;
+                                    doneCollision = true;
                                 
                             }
                         }
                     }
 
-                    if (!xd)
+                    if (!doneCollision)
                         position += normal * movement;
                     else
                     {

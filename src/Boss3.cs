@@ -12,7 +12,7 @@ namespace Zombie_Hunters
     /// </summary>
     class Boss3 : Boss1
     {
-        AudioEngine audioBank;
+        AudioEngine audioEngine;
         WaveBank waveBank;
         SoundBank soundBank;
         Texture2D bulletTex, regularTex, shootTex;
@@ -37,7 +37,7 @@ namespace Zombie_Hunters
             MaxTankSpeed = (float)random.NextDouble() + (float)random.NextDouble() + (float)random.NextDouble() + (float)random.NextDouble() + (float)random.NextDouble() + (float)random.NextDouble() + (float)random.NextDouble() + (float)random.NextDouble() + (float)random.NextDouble() + (float)random.NextDouble() + (float)random.NextDouble() + (float)random.NextDouble();
             // Overwritten below; only the later assignment of 400 takes effect.
             Health = 1;
-            audioBank = audio;
+            audioEngine = audio;
             waveBank = w;
             soundBank = s;
 
@@ -205,7 +205,7 @@ namespace Zombie_Hunters
                         // Set when another zombie is within 30 units of the next centre and sits
                         // nearer the target player than this boss, so the boss does not push
                         // through zombies ahead of it.
-                        bool xd = false;
+                        bool doneCollision = false;
                         for (int i = 0; i < zombies.Count; i++)
                         {
                             // selfNum is this boss's index in the zombie list, so it is not
@@ -215,13 +215,13 @@ namespace Zombie_Hunters
                                 if (zombies[i] != null && Vector2.Distance(Center + normal * movement, zombies[i].Center) < 30)
                                 {
                                     if (Vector2.Distance(zombies[i].Position, p[specPlayer].Position) < targetToPlayer)
-                                        xd = true;
+                                        doneCollision = true;
 
                                 }
                             }
                         }
 
-                        if (!xd)
+                        if (!doneCollision)
                             position += normal * movement;
                         else
                         {
@@ -362,7 +362,7 @@ namespace Zombie_Hunters
 
                     if (shootCount < shootNum)
                     {
-                        bool xd = false;
+                        bool doneCollision = false;
                         for (int i = 0; i < zombies.Count; i++)
                         {
                             if (selfNum != i)
@@ -370,13 +370,13 @@ namespace Zombie_Hunters
                                 if (zombies[i] != null && Vector2.Distance(Center + normal * movement, zombies[i].Center) < 30)
                                 {
                                     if (Vector2.Distance(zombies[i].Position, p[specPlayer].Position) < targetToPlayer)
-                                        xd = true;
+                                        doneCollision = true;
 
                                 }
                             }
                         }
 
-                        if (!xd)
+                        if (!doneCollision)
                             position += normal * movement;
                         else
                         {

@@ -305,7 +305,7 @@ namespace Zombie_Hunters
                                     playerPosBefore[f] = players[f].Position;
                                 }
                                 //Update the map position
-                                Vector2 teye = mapPosition;
+                                Vector2 mapPositionBefore = mapPosition;
                                 players[i].Update(gameTime, zombies, pickUps, waveGoing);
                                 // The map scrolls by the average velocity times 2.5. For example,
                                 // with two players and a velocity of (2, 0), the map moves 2.5 per
@@ -327,28 +327,28 @@ namespace Zombie_Hunters
                                 // zeroed, and the player moves across the screen instead.
                                 if (mapPosition.X <= 0)
                                 {
-                                    mapPosition = new Vector2(teye.X, mapPosition.Y);
+                                    mapPosition = new Vector2(mapPositionBefore.X, mapPosition.Y);
                                     grav = new Vector2(0, grav.Y);
                                     gravp[i] = new Vector2(0, gravp[i].Y);
                                     players[i].Position += new Vector2(players[i].Velocity.X, 0);
                                 }
                                 if (mapPosition.Y <= 0)
                                 {
-                                    mapPosition = new Vector2(mapPosition.X, teye.Y);
+                                    mapPosition = new Vector2(mapPosition.X, mapPositionBefore.Y);
                                     grav = new Vector2(grav.X, 0);
                                     gravp[i] = new Vector2(gravp[i].X, 0);
                                     players[i].Position += new Vector2(0, players[i].Velocity.Y);
                                 }
                                 if (mapPosition.X + mapWidth >= mapFullWidth)
                                 {
-                                    mapPosition = new Vector2(teye.X, mapPosition.Y);
+                                    mapPosition = new Vector2(mapPositionBefore.X, mapPosition.Y);
                                     players[i].Position += new Vector2(players[i].Velocity.X, 0);
                                     grav = new Vector2(0, grav.Y);
                                     gravp[i] = new Vector2(0, gravp[i].Y);
                                 }
                                 if (mapPosition.Y + mapHeight >= mapFullHeight)
                                 {
-                                    mapPosition = new Vector2(mapPosition.X, teye.Y);
+                                    mapPosition = new Vector2(mapPosition.X, mapPositionBefore.Y);
                                     grav = new Vector2(grav.X, 0);
                                     gravp[i] = new Vector2(gravp[i].X, 0);
                                     players[i].Position += new Vector2(0, players[i].Velocity.Y);
@@ -370,7 +370,7 @@ namespace Zombie_Hunters
                                             grav = new Vector2(grav.X, 0);
                                             players[c].Velocity = new Vector2(players[c].Velocity.X, 0);
                                             gravp[i] = new Vector2(gravp[i].X, 0);
-                                            mapPosition = new Vector2(mapPosition.X, teye.Y);
+                                            mapPosition = new Vector2(mapPosition.X, mapPositionBefore.Y);
                                         }
                                         if (players[c].Position.Y + 97 > mapHeight)
                                         {
@@ -379,7 +379,7 @@ namespace Zombie_Hunters
                                             grav = new Vector2(grav.X, 0);
                                             players[c].Velocity = new Vector2(players[c].Velocity.X, 0);
                                             gravp[i] = new Vector2(gravp[i].X, 0);
-                                            mapPosition = new Vector2(mapPosition.X, teye.Y);
+                                            mapPosition = new Vector2(mapPosition.X, mapPositionBefore.Y);
                                         }
                                         if (players[c].Position.X + 92 > mapWidth)
                                         {
@@ -388,7 +388,7 @@ namespace Zombie_Hunters
                                             grav = new Vector2(0, grav.Y);
                                             players[c].Velocity = new Vector2(0, players[c].Velocity.Y);
                                             gravp[i] = new Vector2(0, gravp[i].Y);
-                                            mapPosition = new Vector2(teye.X, mapPosition.Y);
+                                            mapPosition = new Vector2(mapPositionBefore.X, mapPosition.Y);
                                         }
                                         if (players[c].Position.X < 45)
                                         {
@@ -397,7 +397,7 @@ namespace Zombie_Hunters
                                             grav = new Vector2(0, grav.Y);
                                             players[c].Velocity = new Vector2(0, players[c].Velocity.Y);
                                             gravp[i] = new Vector2(0, gravp[i].Y);
-                                            mapPosition = new Vector2(teye.X, mapPosition.Y);
+                                            mapPosition = new Vector2(mapPositionBefore.X, mapPosition.Y);
                                         }
                                     }
                                 }
@@ -598,22 +598,22 @@ namespace Zombie_Hunters
                                         // offset, and the map moves the other way. For example, a
                                         // player at (700, 400) gives an offset of (-200, 0), and
                                         // the map X rises by 200.
-                                        Vector2 sus = new Vector2(500, 400) - players[i].Position;
-                                        mapPosition -= sus;
+                                        Vector2 recenterOffset = new Vector2(500, 400) - players[i].Position;
+                                        mapPosition -= recenterOffset;
                                         foreach (Zombie z in zombies)
                                         {
-                                            z.Position = z.Position + sus;
+                                            z.Position = z.Position + recenterOffset;
                                         }
                                         foreach (Money m in pickUps)
                                         {
-                                            m.Position = m.Position + sus;
+                                            m.Position = m.Position + recenterOffset;
                                         }
                                         for (int g = 0; g < players[i].gList.Count; g++)
                                         {
                                             for (int h = 0; h < players[i].gList[g].blist.Count; h++)
                                             {
                                                 players[i].gList[g].blist[h].Position =
-                                                    players[i].gList[g].blist[h].Position + sus;
+                                                    players[i].gList[g].blist[h].Position + recenterOffset;
                                                 players[i].gList[g].blist[h].Update(gameTime);
                                             }
                                         }
@@ -622,12 +622,12 @@ namespace Zombie_Hunters
                                             for (int g = 0; g < players[j].turretList.Count; g++)
                                             {
                                                 players[j].turretList[g].Position =
-                                                    players[j].turretList[g].Position + sus;
+                                                    players[j].turretList[g].Position + recenterOffset;
                                                 players[j].turretList[g].Update(gameTime);
                                                 for (int f = 0; f < players[j].turretList[g].getBullets.Count; f++)
                                                 {
                                                     players[j].turretList[g].getBullets[f].Position =
-                                                        players[j].turretList[g].getBullets[f].Position + sus;
+                                                        players[j].turretList[g].getBullets[f].Position + recenterOffset;
                                                     players[j].turretList[g].getBullets[f].Update(gameTime);
                                                 }
                                             }

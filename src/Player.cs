@@ -348,7 +348,7 @@ namespace Zombie_Hunters{
 				// Gun and turret kinds are identified by full type-name strings throughout this
 				// class. Renaming a gun class or the namespace silently breaks these comparisons.
 				String gunName = gun[gunNum].GetType().ToString();
-				bool xb = pad.IsButtonDown(Buttons.RightTrigger);
+				bool triggerHeld = pad.IsButtonDown(Buttons.RightTrigger);
 				// shoot is called every frame whatever the buttons. Any trigger or ammo check is
 				// left to the gun itself.
 				gun[gunNum].shoot(rotation, center, gameTime);
@@ -359,7 +359,7 @@ namespace Zombie_Hunters{
 					// Atan2 is called with X first, so an angle of 0 means the stick is pushed
 					// straight up, matching the (0,-5) step in move. A level-1 Aura Beam with the
 					// right trigger held locks both aim and movement.
-					if (!gunName.Equals("Zombie_Hunters.Aura_Beam") || gun[gunNum].lvl == 2 || !xb)
+					if (!gunName.Equals("Zombie_Hunters.Aura_Beam") || gun[gunNum].lvl == 2 || !triggerHeld)
 						rotation = (float)Math.Atan2(pad.ThumbSticks.Right.X, pad.ThumbSticks.Right.Y);
 				}
 				if (pad.IsButtonDown(Buttons.LeftThumbstickRight) ||
@@ -368,7 +368,7 @@ namespace Zombie_Hunters{
 					pad.IsButtonDown(Buttons.LeftThumbstickDown)) {
 					// Under the same Aura Beam lock, the legs show the standing texture and the
 					// player stops.
-					if (!gunName.Equals("Zombie_Hunters.Aura_Beam") || gun[gunNum].lvl == 2 || !xb)
+					if (!gunName.Equals("Zombie_Hunters.Aura_Beam") || gun[gunNum].lvl == 2 || !triggerHeld)
 						move((float)Math.Atan2(pad.ThumbSticks.Left.X, pad.ThumbSticks.Left.Y));
 					else {
 						legs.Texture = texs[3];

@@ -92,17 +92,17 @@ namespace Zombie_Hunters
                 tankCaughtDistanceTemp += 250;
             }
 
-                // Starting at 500 means only nearer zombies count. If none is nearer, specPlayer
+                // Starting at 500 means only nearer zombies count. If none is nearer, closestZombie
                 // stays 0 and the distance stays 500.
-                float specMoney = TankHysteresis;
-                int specPlayer = 0;
+                float closestDistance = TankHysteresis;
+                int closestZombie = 0;
                 for (int i = 0; i < p.Count; i++)
                 {
                     float dist = Vector2.Distance(Position, p[i].Position);
-                    if (specMoney > dist)
+                    if (closestDistance > dist)
                     {
-                        specMoney = dist;
-                        specPlayer = i;
+                        closestDistance = dist;
+                        closestZombie = i;
                     }
 
                 }
@@ -110,11 +110,11 @@ namespace Zombie_Hunters
                 // With the 500 cap the distance never goes past the 750 or 1250 chase limit, so
                 // Wander is only entered when the turret is already wandering and the range has
                 // shrunk to 750.
-                if (specMoney > tankChaseDistanceTemp)
+                if (closestDistance > tankChaseDistanceTemp)
                 {
                     tankState = TankAiState.Wander;
                 }
-                else if (specMoney > tankCaughtDistanceTemp)
+                else if (closestDistance > tankCaughtDistanceTemp)
                 {
                     tankState = TankAiState.Chasing;
                 }
@@ -128,7 +128,7 @@ namespace Zombie_Hunters
                 {
                     if (p.Count > 0)
                     {
-                        tankOrientation = TurnToFace(Position, p[specPlayer].Position,
+                        tankOrientation = TurnToFace(Position, p[closestZombie].Position,
                                                  tankOrientation, TankTurnSpeed);
                         // Sprite rotation is the heading plus 1.57, about a quarter turn, and
                         // bullets fire along it.
