@@ -97,7 +97,7 @@ namespace Zombie_Hunters
                 // Each state widens its own threshold by 250 for hysteresis. From Chasing the
                 // caught limit becomes -230, so Caught is never entered directly from Chasing.
                 float tankChaseDistanceTemp = TankChaseDistance;
-                float tankCaughtDistanceTemp = 20;
+                float tankCaughtDistanceTemp = TankCaughtDistance;
 
                 if (tankState == TankAiState.Wander)
                 {

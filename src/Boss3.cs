@@ -126,7 +126,7 @@ namespace Zombie_Hunters
                     // not flicker between states at a boundary. While Chasing, the caught
                     // threshold drops to -230, so Caught cannot be reached from Chasing.
                     float tankChaseDistanceTemp = TankChaseDistance;
-                    float tankCaughtDistanceTemp = 20;
+                    float tankCaughtDistanceTemp = TankCaughtDistance;
 
                     if (tankState == TankAiState.Wander)
                     {
@@ -296,7 +296,7 @@ namespace Zombie_Hunters
                     }
 
                     float tankChaseDistanceTemp = TankChaseDistance;
-                    float tankCaughtDistanceTemp = 20;
+                    float tankCaughtDistanceTemp = TankCaughtDistance;
 
                     if (tankState == TankAiState.Wander)
                     {

@@ -39,7 +39,6 @@ namespace Zombie_Hunters
         public Bullet(Texture2D texture, Vector2 position, Vector2 velocity,
             int speed, int damage) : base(texture, position)
         {
-            rotation = rotation;
             this.damage = damage;
             this.speed = speed;
             this.velocity = velocity * speed;

@@ -36,7 +36,7 @@ namespace Zombie_Hunters
                         eShoot = true;
                         // Offsets of ±0.6 rad give a 1.2 rad wide fan. Each bullet's heading is
                         // also pushed to rotationList at the matching index.
-                        bulletList.Add(new Zombie_Hunters.Bullet(tex, (Vector2.Subtract(c, new Vector2(10, 25))), r, 8, 1));
+                        bulletList.Add(new Bullet(tex, (Vector2.Subtract(c, new Vector2(10, 25))), r, 8, 1));
                         bulletList.Add(new Bullet(tex, (Vector2.Subtract(c, new Vector2(10, 25))), r + .6f, 8, 1));
                         bulletList.Add(new Bullet(tex, (Vector2.Subtract(c, new Vector2(10, 25))), r - .6f, 8, 1));
                         soundBank.PlayCue("shoot");
@@ -63,7 +63,7 @@ namespace Zombie_Hunters
                         eShoot = true;
                         // Five bullets at 0.3 rad spacing, the same total width as level 1 but
                         // denser.
-                        bulletList.Add(new Zombie_Hunters.Bullet(tex, (Vector2.Subtract(c, new Vector2(10, 25))), r, 8, 1));
+                        bulletList.Add(new Bullet(tex, (Vector2.Subtract(c, new Vector2(10, 25))), r, 8, 1));
                         bulletList.Add(new Bullet(tex, (Vector2.Subtract(c, new Vector2(10, 25))), r + .3f, 8, 1));
                         bulletList.Add(new Bullet(tex, (Vector2.Subtract(c, new Vector2(10, 25))), r - .3f, 8, 1));
                         bulletList.Add(new Bullet(tex, (Vector2.Subtract(c, new Vector2(10, 25))), r + .6f, 8, 1));

@@ -139,13 +139,13 @@ namespace Zombie_Hunters{
 			stats[8] = 200;
 			stats[9] = 0;
 			if (survivalMode) {
-				gun.Add((Gun)new Energy_Shot(index, texs[23], texs[21], new Sprite(texs[22], new Vector2(position.X + 18, position.Y - 1)), stats, texs, audioEngine, waveBank, soundBank));
-				gun.Add((Gun)new Spirit_Gun(index, texs[0], texs[5], new Sprite(texs[6], new Vector2(position.X + 18, position.Y - 1)), stats, texs, audioEngine, waveBank, soundBank));
-				gun.Add((Gun)new Aura_Gun(index, texs[7], texs[4], new Sprite(texs[8], position), stats, texs, audioEngine, waveBank, soundBank));
-				gun.Add((Gun)new Energy_Blast(index, texs[9], texs[10], new Sprite(texs[3], position), stats, texs, audioEngine, waveBank, soundBank));
-				gun.Add((Gun)new Spirit_Bomb(index, texs[15], texs[10], new Sprite(texs[3], position), stats, texs, audioEngine, waveBank, soundBank));
-				gun.Add((Gun)new Aura_Beam(index, texs[13], texs[12], new Sprite(texs[13], position), stats, texs, audioEngine, waveBank, soundBank));
-				gun.Add((Gun)new Ulta_Shot(index, texs[24], texs[12], new Sprite(texs[25], position), stats, texs, audioEngine, waveBank, soundBank));
+				gun.Add(new Energy_Shot(index, texs[23], texs[21], new Sprite(texs[22], new Vector2(position.X + 18, position.Y - 1)), stats, texs, audioEngine, waveBank, soundBank));
+				gun.Add(new Spirit_Gun(index, texs[0], texs[5], new Sprite(texs[6], new Vector2(position.X + 18, position.Y - 1)), stats, texs, audioEngine, waveBank, soundBank));
+				gun.Add(new Aura_Gun(index, texs[7], texs[4], new Sprite(texs[8], position), stats, texs, audioEngine, waveBank, soundBank));
+				gun.Add(new Energy_Blast(index, texs[9], texs[10], new Sprite(texs[3], position), stats, texs, audioEngine, waveBank, soundBank));
+				gun.Add(new Spirit_Bomb(index, texs[15], texs[10], new Sprite(texs[3], position), stats, texs, audioEngine, waveBank, soundBank));
+				gun.Add(new Aura_Beam(index, texs[13], texs[12], new Sprite(texs[13], position), stats, texs, audioEngine, waveBank, soundBank));
+				gun.Add(new Ulta_Shot(index, texs[24], texs[12], new Sprite(texs[25], position), stats, texs, audioEngine, waveBank, soundBank));
 
 				texList.Add(texs[39]);
 				texList.Add(texs[34]);
@@ -252,7 +252,6 @@ namespace Zombie_Hunters{
 			}
 
 			GamePadState pad = GamePad.GetState(index);
-			KeyboardState cawk = Keyboard.GetState();
 
 			// Center is the middle of the current gun texture. It is recomputed before shooting
 			// because changeGun may have swapped the texture.
@@ -297,7 +296,7 @@ namespace Zombie_Hunters{
 								// The charge shot goes to the end of the gun list and its icon to
 								// the end of texList. The end-of-special code relies on both being
 								// last.
-								gun.Add((Gun)new ChargeShot(index, texs[43], texs[4], new Sprite(texs[8], position), stats, texs, audioEngine, waveBank, soundBank));
+								gun.Add(new ChargeShot(index, texs[43], texs[4], new Sprite(texs[8], position), stats, texs, audioEngine, waveBank, soundBank));
 								texList.Add(texs[3]);
 								// The charge shot is selected directly. Gun switching is blocked
 								// while warriorTech is set, so the player stays on it until the
@@ -401,8 +400,7 @@ namespace Zombie_Hunters{
 					if (purchasedEnergy) {
 						bool energy = false;
 						foreach (Turret t in turrets) {
-							Turret t1 = (Turret)t;
-							if (t1.GetType().ToString().Equals("Zombie_Hunters.Energy_Turret"))
+							if (t.GetType().ToString().Equals("Zombie_Hunters.Energy_Turret"))
 								energy = true;
 						}
 						if (!energy && stats[2] >= 25) {
@@ -415,8 +413,7 @@ namespace Zombie_Hunters{
 					if (purchasedAura) {
 						bool aura = false;
 						foreach (Turret t in turrets) {
-							Turret t1 = (Turret)t;
-							if (t1.GetType().ToString().Equals("Zombie_Hunters.Aura_Turret"))
+							if (t.GetType().ToString().Equals("Zombie_Hunters.Aura_Turret"))
 								aura = true;
 						}
 						if (!aura && stats[4] >= 25) {
@@ -429,8 +426,7 @@ namespace Zombie_Hunters{
 					if (purchasedSpirit) {
 						bool spirit = false;
 						foreach (Turret t in turrets) {
-							Turret t1 = (Turret)t;
-							if (t1.GetType().ToString().Equals("Zombie_Hunters.Spirit_Cannon"))
+							if (t.GetType().ToString().Equals("Zombie_Hunters.Spirit_Cannon"))
 								spirit = true;
 						}
 						if (!spirit && stats[6] >= 25) {
@@ -767,7 +763,7 @@ namespace Zombie_Hunters{
 									}
 								}
 								if (!l) {
-									gun.Add((Gun)new Energy_Shot(index, texs[23], texs[21], new Sprite(texs[22], new Vector2(position.X + 18, position.Y - 1)), stats, texs, audioEngine, waveBank, soundBank));
+									gun.Add(new Energy_Shot(index, texs[23], texs[21], new Sprite(texs[22], new Vector2(position.X + 18, position.Y - 1)), stats, texs, audioEngine, waveBank, soundBank));
 									stats[8] -= costs[indexStrings];
 									costs[indexStrings] = 0;
 									// Each technique purchase adds 700 to the total, whatever the
@@ -787,7 +783,7 @@ namespace Zombie_Hunters{
 									}
 								}
 								if (!l) {
-									gun.Add((Gun)new Spirit_Gun(index, texs[0], texs[5], new Sprite(texs[6], new Vector2(position.X + 18, position.Y - 1)), stats, texs, audioEngine, waveBank, soundBank));
+									gun.Add(new Spirit_Gun(index, texs[0], texs[5], new Sprite(texs[6], new Vector2(position.X + 18, position.Y - 1)), stats, texs, audioEngine, waveBank, soundBank));
 									stats[8] -= costs[indexStrings];
 									costs[indexStrings] = 0;
 									stats[9] += 700;
@@ -803,7 +799,7 @@ namespace Zombie_Hunters{
 									}
 								}
 								if (!l) {
-									gun.Add((Gun)new Aura_Gun(index, texs[7], texs[4], new Sprite(texs[8], position), stats, texs, audioEngine, waveBank, soundBank));
+									gun.Add(new Aura_Gun(index, texs[7], texs[4], new Sprite(texs[8], position), stats, texs, audioEngine, waveBank, soundBank));
 									stats[8] -= costs[indexStrings];
 									costs[indexStrings] = 0;
 									stats[9] += 700;
@@ -819,7 +815,7 @@ namespace Zombie_Hunters{
 									}
 								}
 								if (!l) {
-									gun.Add((Gun)new Energy_Blast(index, texs[9], texs[10], new Sprite(texs[3], position), stats, texs, audioEngine, waveBank, soundBank));
+									gun.Add(new Energy_Blast(index, texs[9], texs[10], new Sprite(texs[3], position), stats, texs, audioEngine, waveBank, soundBank));
 									stats[8] -= costs[indexStrings];
 									costs[indexStrings] = 0;
 									stats[9] += 700;
@@ -835,7 +831,7 @@ namespace Zombie_Hunters{
 									}
 								}
 								if (!l) {
-									gun.Add((Gun)new Spirit_Bomb(index, texs[15], texs[10], new Sprite(texs[3], position), stats, texs, audioEngine, waveBank, soundBank));
+									gun.Add(new Spirit_Bomb(index, texs[15], texs[10], new Sprite(texs[3], position), stats, texs, audioEngine, waveBank, soundBank));
 									stats[8] -= costs[indexStrings];
 									costs[indexStrings] = 0;
 									stats[9] += 700;
@@ -851,7 +847,7 @@ namespace Zombie_Hunters{
 									}
 								}
 								if (!l) {
-									gun.Add((Gun)new Aura_Beam(index, texs[13], texs[12], new Sprite(texs[13], position), stats, texs, audioEngine, waveBank, soundBank));
+									gun.Add(new Aura_Beam(index, texs[13], texs[12], new Sprite(texs[13], position), stats, texs, audioEngine, waveBank, soundBank));
 									stats[8] -= costs[indexStrings];
 									costs[indexStrings] = 0;
 									stats[9] += 700;
@@ -867,7 +863,7 @@ namespace Zombie_Hunters{
 									}
 								}
 								if (!l) {
-									gun.Add((Gun)new Ulta_Shot(index, texs[24], texs[12], new Sprite(texs[25], position), stats, texs, audioEngine, waveBank, soundBank));
+									gun.Add(new Ulta_Shot(index, texs[24], texs[12], new Sprite(texs[25], position), stats, texs, audioEngine, waveBank, soundBank));
 									stats[8] -= costs[indexStrings];
 									costs[indexStrings] = 0;
 									stats[9] += 700;

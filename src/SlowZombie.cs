@@ -17,7 +17,7 @@ namespace Zombie_Hunters
             // The sum of three random values gives a top speed from 0 up to 3, most often near
             // 1.5.
             MaxTankSpeed = ((float)random.NextDouble() + (float)random.NextDouble() + (float)random.NextDouble());
-            Health = Health = (3 );
+            Health = 3;
             // These checks run in order and each one overwrites the last, so the highest threshold
             // passed wins, for example wave 32 gives 10.
             if (waveNum > 15)

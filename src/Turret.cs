@@ -143,7 +143,6 @@ namespace Zombie_Hunters
                     change(p, moneys);
 
                 
-             Vector2 normal = new Vector2((float)Math.Cos(tankOrientation), (float)Math.Sin(tankOrientation));
 
             base.Update(gameTime);
             
