@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Zombie_Hunters.Tests
 {
-    /// <summary>The title menu, its controls and high-score screens, and pause (issue 3).</summary>
+    /// <summary>The title menu, its controls and high-score screens, and pause.</summary>
     public class TitleTests
     {
         static string Title(GameDriver driver)
