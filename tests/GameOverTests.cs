@@ -187,7 +187,7 @@ namespace Zombie_Hunters.Tests
                     List<Zombie> zombies = d.Get<List<Zombie>>("zombies");
                     Assert.True(k < 60 * 40, "timed out waiting for wave 2 to end: health " + p1.getStats[0] + ", zombies at "
                         + string.Join(" ", zombies.Select(z => z.Center - p1.Center)));
-                    Zombie nearest = zombies.OrderBy(z => Vector2.Distance(z.Center, p1.Center)).FirstOrDefault();
+                    Zombie nearest = (Zombie)StoryTests.Nearest(zombies, p1.Center);
                     d.Push(1, Stick.RX, Stick.RY, nearest == null ? Vector2.Zero : nearest.Center - p1.Center);
                     d.Frames(1);
                 }
